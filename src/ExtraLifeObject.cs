@@ -5,12 +5,6 @@ using Microsoft.Xna.Framework.Graphics;
 
 namespace Flytrap
 {
-    /// <summary>
-    /// Nine slots, left to right, placed at 10% to 90% of the screen width by SetPosition.
-    /// </summary>
-    public enum ExtraLifeLocation { LeftMost, Left, LeftLeast, CenterLeft,
-                                      Center, CenterRight, RightLeast,Right,
-                                      RightMost}
     class ExtraLifeObject : GameObject
     {
         public ExtraLifeLocation lifeLocation;

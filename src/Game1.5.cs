@@ -6,8 +6,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Net;
-using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.GamerServices;
 using System.Threading;
 
@@ -23,7 +21,7 @@ namespace Flytrap
         {
 
             //ini fps crap
-            float elapsed = (float)gameTime.ElapsedRealTime.TotalSeconds;
+            float elapsed = (float)gameTime.ElapsedGameTime.TotalSeconds;
             float fps = 1.0f / elapsed;
             deltaFPSTime = 2f;
             if (deltaFPSTime > 1.0f)
@@ -168,27 +166,27 @@ namespace Flytrap
                                 {
                                     // Milliseconds is the TimeSpan's millisecond component, 0–999,
                                     // not the total elapsed time.
-                                    if ((gameTime.TotalRealTime - m_StartingTime).Milliseconds > 400)
+                                    if ((gameTime.TotalGameTime - m_StartingTime).Milliseconds > 400)
                                     {
                                         CurrentPlayer = p;
                                         m_MyState = GameState.Tutorial1;
-                                        m_StartingTime = gameTime.TotalRealTime;
+                                        m_StartingTime = gameTime.TotalGameTime;
                                         break;
                                     }
                                 }
                                 if (GamePad.GetState(p).Buttons.Y == ButtonState.Pressed)
                                 {
-                                    if ((gameTime.TotalRealTime - m_StartingTime).Milliseconds > 400)
+                                    if ((gameTime.TotalGameTime - m_StartingTime).Milliseconds > 400)
                                     {
                                         CurrentPlayer = p;
                                         m_MyState = GameState.Play;
-                                        m_StartingTime = gameTime.TotalRealTime;
+                                        m_StartingTime = gameTime.TotalGameTime;
                                         break;
                                     }
                                 }
                                 if (GamePad.GetState(p).Buttons.B == ButtonState.Pressed)
                                 {
-                                    if ((gameTime.TotalRealTime - m_StartingTime).Milliseconds > 400)
+                                    if ((gameTime.TotalGameTime - m_StartingTime).Milliseconds > 400)
                                     {
                                         Exit();
                                         break;
@@ -196,7 +194,7 @@ namespace Flytrap
                                 }
                                 if (GamePad.GetState(p).Buttons.X == ButtonState.Pressed)
                                 {
-                                    if ((gameTime.TotalRealTime - m_StartingTime).Milliseconds > 400)
+                                    if ((gameTime.TotalGameTime - m_StartingTime).Milliseconds > 400)
                                     {
                                         // Outside trial mode X does nothing. In trial mode it
                                         // opens the store, or the sign-in screen when the profile
@@ -413,7 +411,7 @@ namespace Flytrap
                     case GameState.Credits:
                         if (tmpGamePad.Buttons.Y == ButtonState.Pressed)
                         {
-                            if ((gameTime.TotalRealTime - m_StartingTime).Milliseconds > 400)
+                            if ((gameTime.TotalGameTime - m_StartingTime).Milliseconds > 400)
                             {
                                 if (m_CreditsIndex >= 2)
                                 {
@@ -424,7 +422,7 @@ namespace Flytrap
                                 {
                                     m_CreditsIndex++;
                                 }
-                                m_StartingTime = gameTime.TotalRealTime;
+                                m_StartingTime = gameTime.TotalGameTime;
                             }
                         }
                         break;
@@ -507,37 +505,37 @@ namespace Flytrap
                     case GameState.Tutorial1:
                         if (tmpGamePad.Buttons.Y == ButtonState.Pressed)
                         {
-                            if ((gameTime.TotalRealTime - m_StartingTime).Milliseconds > 400)
+                            if ((gameTime.TotalGameTime - m_StartingTime).Milliseconds > 400)
                             {
                                 m_MyState = GameState.Tutorial2;
-                                m_StartingTime = gameTime.TotalRealTime;
+                                m_StartingTime = gameTime.TotalGameTime;
                             }
                         }
                         break;
                     case GameState.Tutorial2:
                         if (tmpGamePad.Buttons.Y == ButtonState.Pressed)
                         {
-                            if ((gameTime.TotalRealTime - m_StartingTime).Milliseconds > 400)
+                            if ((gameTime.TotalGameTime - m_StartingTime).Milliseconds > 400)
                             {
                                 m_MyState = GameState.Tutorial3;
-                                m_StartingTime = gameTime.TotalRealTime;
+                                m_StartingTime = gameTime.TotalGameTime;
                             }
                         }
                         break;
                     case GameState.Tutorial3:
                         if (tmpGamePad.Buttons.Y == ButtonState.Pressed)
                         {
-                            if ((gameTime.TotalRealTime - m_StartingTime).Milliseconds > 400)
+                            if ((gameTime.TotalGameTime - m_StartingTime).Milliseconds > 400)
                             {
                                 m_MyState = GameState.Tutorial4;
-                                m_StartingTime = gameTime.TotalRealTime;
+                                m_StartingTime = gameTime.TotalGameTime;
                             }
                         }
                         break;
                     case GameState.Tutorial4:
                         if (tmpGamePad.Buttons.Y == ButtonState.Pressed)
                         {
-                            if ((gameTime.TotalRealTime - m_StartingTime).Milliseconds > 400)
+                            if ((gameTime.TotalGameTime - m_StartingTime).Milliseconds > 400)
                             {
                                 if(m_FromMenu)
                                 {
@@ -547,7 +545,7 @@ namespace Flytrap
                                 else
                                     m_MyState = GameState.Play;
 
-                                m_StartingTime = gameTime.TotalRealTime;
+                                m_StartingTime = gameTime.TotalGameTime;
                             }
                         }
                         break;
@@ -555,14 +553,14 @@ namespace Flytrap
                         GamePad.SetVibration(CurrentPlayer, 0f, 0f);
                          if (GamePad.GetState(CurrentPlayer).Buttons.B == ButtonState.Pressed)
                          {
-                             if ((gameTime.TotalRealTime - m_StartingTime).Milliseconds > 400)
+                             if ((gameTime.TotalGameTime - m_StartingTime).Milliseconds > 400)
                              {
                                  this.Exit();
                              }
                          }
                          if (GamePad.GetState(CurrentPlayer).Buttons.X == ButtonState.Pressed)
                          {
-                             if ((gameTime.TotalRealTime - m_StartingTime).Milliseconds > 400)
+                             if ((gameTime.TotalGameTime - m_StartingTime).Milliseconds > 400)
                             {
                                  if (Guide.IsTrialMode)
                                  {
@@ -1045,7 +1043,7 @@ namespace Flytrap
                                         {
                                             if (IsInsectPossessed)
                                             {
-                                                eStruct.IsAngry = true;
+                                                eStruct.isCrazy = true;
                                             }
 
                                             if (flytrapAvatar.velocity.X == 0)
@@ -1645,7 +1643,7 @@ namespace Flytrap
                                             // This is a cheap X-band test before the full distance
                                             // check. It keeps particles within CollisionRadius on
                                             // either side of the enemy's X.
-                                            if ((float)((eStruct.getPosition.X - mPart.CollisionRadius + 1) < (particle.getPosition.X)
+                                            if (((float)(eStruct.getPosition.X - mPart.CollisionRadius + 1) < (particle.getPosition.X)
                                                 && (eStruct.getPosition.X >= (particle.getPosition.X)))
                                                 || ((eStruct.getPosition.X + mPart.CollisionRadius + 1) > (particle.getPosition.X)
                                                 && (eStruct.getPosition.X <= (particle.getPosition.X))))
@@ -2223,26 +2221,26 @@ namespace Flytrap
                                 enemy.ClosestAttackSpace = (counter + 1) * 2;
                                 enemy.TestDDAColor = testDDAcolor;
                                 enemy.SetupAnimations();
-                                // Each sound instance is created by playing and then immediately
-                                // stopping, so it exists and is silent until needed. These
+                                // Each sound instance is created and stopped, so it exists and
+                                // is silent until needed. These
                                 // instances are disposed when the enemy is removed near the top of
                                 // the enemy loop.
-                                enemy.splash = SFX_Splash.Play();
+                                enemy.splash = SFX_Splash.CreateInstance();
                                 enemy.splash.Stop();
                                 if (enemy.IsFrog())
                                 {
-                                    enemy.grunt = SFX_Frog_Grunt.Play();
+                                    enemy.grunt = SFX_Frog_Grunt.CreateInstance();
                                 }
                                 else if (enemy.IsCatapillar())
                                 {
-                                    enemy.grunt = SFX_Cat_Grunt.Play();
+                                    enemy.grunt = SFX_Cat_Grunt.CreateInstance();
                                 }
                                 else if (enemy.IsWasp())
                                 {
-                                    enemy.grunt = SFX_Wasp_Grunt.Play();
+                                    enemy.grunt = SFX_Wasp_Grunt.CreateInstance();
                                 }
                                 enemy.grunt.Stop();
-                                enemy.stomp = SFX_Stomp.Play();
+                                enemy.stomp = SFX_Stomp.CreateInstance();
                                 enemy.stomp.Stop();
                                 if (waveController.IsAngrylevel
                                     || waveController.IsAngry2level)

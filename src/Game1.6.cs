@@ -6,7 +6,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Storage;
 
 namespace Flytrap
 {
@@ -194,7 +193,7 @@ namespace Flytrap
                 MediaPlayer.Play(Music_1);
             }
 
-            m_StartingTime = gameTime.TotalRealTime;
+            m_StartingTime = gameTime.TotalGameTime;
 
 
             

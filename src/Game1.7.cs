@@ -7,10 +7,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using FlytrapGameSettings;
-using GameControllers.Enemies;
-using GameControllers.Enemies.CatapillarEnemies;
-using GameControllers.Enemies.WaspEnemies;
 
 namespace Flytrap
 {
@@ -27,7 +23,7 @@ namespace Flytrap
             {
                 //this is the normal background that is drawn
                 GraphicsDevice.Clear(Color.White);
-                spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
+                spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied, null, DepthStencilState.None, null);
                 // The base background fades with the lives left: each life adds 28 to the alpha,
                 // so 9 lives give 252 and 0 lives give a fully transparent tint. The byte cast
                 // wraps above 9 lives, where 10 lives would give 280, which becomes 24.
@@ -291,25 +287,31 @@ namespace Flytrap
                 GraphicsDevice.Clear(ClearOptions.Stencil, Color.White, 0, 0);
                 // The first pass writes 1 into the stencil wherever something is drawn, with color
                 // writes turned off. Its batch is empty, so the stencil stays cleared to 0.
-                GraphicsDevice.RenderState.StencilEnable = true;
-                GraphicsDevice.RenderState.StencilFunction = CompareFunction.Always;
-                GraphicsDevice.RenderState.StencilPass = StencilOperation.Replace;
-                GraphicsDevice.RenderState.ReferenceStencil = 1;
-                GraphicsDevice.RenderState.AlphaBlendEnable = true;
-                GraphicsDevice.RenderState.SourceBlend = Blend.One;
-                GraphicsDevice.RenderState.DestinationBlend = Blend.One;
-                GraphicsDevice.RenderState.ColorWriteChannels = ColorWriteChannels.None;
+                DepthStencilState stencilState = new DepthStencilState();
+                stencilState.StencilEnable = true;
+                stencilState.StencilFunction = CompareFunction.Always;
+                stencilState.StencilPass = StencilOperation.Replace;
+                stencilState.ReferenceStencil = 1;
+                BlendState blendState = new BlendState();
+                blendState.ColorSourceBlend = blendState.AlphaSourceBlend = Blend.One;
+                blendState.ColorDestinationBlend = blendState.AlphaDestinationBlend = Blend.One;
+                blendState.ColorWriteChannels = ColorWriteChannels.None;
 
-                spriteBatch.Begin();
+                spriteBatch.Begin(SpriteSortMode.Deferred, blendState, null, stencilState, null);
                 spriteBatch.End();
-                GraphicsDevice.RenderState.StencilEnable = true;
+                stencilState = new DepthStencilState();
+                stencilState.StencilEnable = true;
+                stencilState.StencilPass = StencilOperation.Replace;
                 // The second pass draws where 1 <= stencil. Every pixel holds 0, so this pass can
                 // only draw where the first pass wrote to the stencil.
-                GraphicsDevice.RenderState.StencilFunction = CompareFunction.LessEqual;
-                GraphicsDevice.RenderState.ReferenceStencil = 1;
-                GraphicsDevice.RenderState.ColorWriteChannels = ColorWriteChannels.Red | ColorWriteChannels.Green | ColorWriteChannels.Blue;
+                stencilState.StencilFunction = CompareFunction.LessEqual;
+                stencilState.ReferenceStencil = 1;
+                blendState = new BlendState();
+                blendState.ColorSourceBlend = blendState.AlphaSourceBlend = Blend.SourceAlpha;
+                blendState.ColorDestinationBlend = blendState.AlphaDestinationBlend = Blend.InverseSourceAlpha;
+                blendState.ColorWriteChannels = ColorWriteChannels.Red | ColorWriteChannels.Green | ColorWriteChannels.Blue;
 
-                spriteBatch.Begin();
+                spriteBatch.Begin(SpriteSortMode.Deferred, blendState, null, stencilState, null);
 
                 if (m_MyState == GameState.Play)
                 {
@@ -317,15 +319,8 @@ namespace Flytrap
                 }
 
                 spriteBatch.End();
-                // The render states are reset to standard alpha blending before the next batches.
-                // This batch uses SaveStateMode.None, so the changes made above are not undone for
-                // it.
-                GraphicsDevice.RenderState.StencilEnable = false;
-                GraphicsDevice.RenderState.SourceBlend = Blend.SourceAlpha;
-                GraphicsDevice.RenderState.DestinationBlend = Blend.InverseSourceAlpha;
-                spriteBatch.Begin(SpriteBlendMode.AlphaBlend,
-                   SpriteSortMode.BackToFront,
-                   SaveStateMode.None);
+                // The next batches draw with the stencil off and standard alpha blending.
+                spriteBatch.Begin(SpriteSortMode.BackToFront, BlendState.NonPremultiplied, null, DepthStencilState.None, null);
 
 
 
@@ -340,9 +335,7 @@ namespace Flytrap
                 spriteBatch.End();
                 // From here on the BackToFront sort makes lower layer depths draw on top. The
                 // avatar at .3 covers the shadows and water marks, which sit near 1.
-                spriteBatch.Begin(SpriteBlendMode.AlphaBlend,
-                    SpriteSortMode.BackToFront,
-                    SaveStateMode.SaveState);
+                spriteBatch.Begin(SpriteSortMode.BackToFront, BlendState.NonPremultiplied, null, DepthStencilState.None, null);
 
 
 
@@ -584,9 +577,7 @@ namespace Flytrap
 
                 // FrontToBack puts the explosions in a batch of their own, drawn over everything
                 // before.
-                spriteBatch.Begin(SpriteBlendMode.AlphaBlend,
-                    SpriteSortMode.FrontToBack,
-                    SaveStateMode.SaveState);
+                spriteBatch.Begin(SpriteSortMode.FrontToBack, BlendState.NonPremultiplied, null, DepthStencilState.None, null);
 
                 if (m_MyState == GameState.Play)
                 {

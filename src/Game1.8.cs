@@ -109,15 +109,11 @@ namespace Flytrap
             basicEffect.VertexColorEnabled = false;
             basicEffect.Texture = StripText;
 
-            GraphicsDevice.VertexDeclaration = vertexPosTexDeclaration;
-            basicEffect.Begin();
             foreach (EffectPass pass in basicEffect.CurrentTechnique.Passes)
             {
-                pass.Begin();
+                pass.Apply();
                 GraphicsDevice.DrawUserPrimitives(PrimitiveType.TriangleStrip, buffer, 0, numPrim);
-                pass.End();
             }
-            basicEffect.End();
 
             basicEffect.TextureEnabled = false;
         }
@@ -167,14 +163,12 @@ namespace Flytrap
         /// </summary>
         private void DrawLineList()
         {         
-            GraphicsDevice.VertexDeclaration = vertexPosColDeclaration;
 
             //Basic Effect is enabled for the Lines
             this.basicEffect.VertexColorEnabled = true;
-            basicEffect.Begin();
             foreach (EffectPass pass in basicEffect.CurrentTechnique.Passes)
             {
-                pass.Begin();
+                pass.Apply();
 
                 // The vertex count is fixed at 20 whatever the value of points, so pointList must
                 // hold at least 20 vertices.
@@ -186,9 +180,7 @@ namespace Flytrap
                                                 lineListIndices, //The index buffer
                                                 0, //Offset in the Index Buffer 
                                                 points-1);//Number of lines
-                pass.End();
             }
-            basicEffect.End();
             this.basicEffect.VertexColorEnabled = false;
         }
 

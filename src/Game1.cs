@@ -7,7 +7,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Storage;
 namespace Flytrap
 {
     /// <summary>
@@ -50,6 +49,11 @@ namespace Flytrap
         const float EXTRALIFE1TO3PERCENT_APPARENTSPEED = 0f;
         const float EXTRALIFE4TO6PERCENT_APPARENTSPEED = 0f;
         const float EXTRALIFE7TO9PERCENT_APPARENTSPEED = 0f;
+
+        /// <summary>
+        /// While set, an enemy that starts a lunge turns angry. Nothing sets it.
+        /// </summary>
+        bool IsInsectPossessed;
 
         #endregion
 
@@ -181,8 +185,20 @@ namespace Flytrap
         float eyeWidth;
 
         Texture2D stencilTestTexture;
+        Background background;
 
         PlayerObject flytrapAvatar;
+        /// <summary>
+        /// The avatar as Draw reads it, with the game's life count handed to it.
+        /// </summary>
+        PlayerObject FlytrapAvatar
+        {
+            get
+            {
+                flytrapAvatar.Lives = playerLives;
+                return flytrapAvatar;
+            }
+        }
 
         List<ExtraLifeObject> extraLives = new List<ExtraLifeObject>();
 
@@ -409,7 +425,7 @@ namespace Flytrap
             InitializeEffect();
             // This is the textured-vertex declaration. The coloured-vertex declaration is created
             // in InitializeEffect.
-            vertexPosTexDeclaration = new VertexDeclaration(GraphicsDevice, VertexPositionTexture.VertexElements);
+            vertexPosTexDeclaration = VertexPositionTexture.VertexDeclaration;
             #endregion
 
             #region Water Particle Init
@@ -483,11 +499,11 @@ namespace Flytrap
 
         void InitializeEffect()
         {
-            vertexPosColDeclaration = new VertexDeclaration(GraphicsDevice, VertexPositionColor.VertexElements);
+            vertexPosColDeclaration = VertexPositionColor.VertexDeclaration;
 
             // Vertex colouring is on, so colour comes from each vertex (for example
             // VertexPositionColor data) and not from a single diffuse colour.
-            basicEffect = new BasicEffect(GraphicsDevice, null);
+            basicEffect = new BasicEffect(GraphicsDevice);
             basicEffect.VertexColorEnabled = true;
             basicEffect.World = worldMatrix;
             basicEffect.View = viewMatrix;

@@ -11,6 +11,32 @@ namespace Flytrap
         private int m_InvincibleTimer = 0;
         public int DeadLifeIndex = -1;
         public float PercentWater = 100;
+        public int Lives;
+        /// <summary>
+        /// Nothing scales the plant, so it is drawn at its frame size.
+        /// </summary>
+        public float Scale = 1f;
+        public Vector2 Position
+        {
+            get { return this.getPosition; }
+        }
+        /// <summary>
+        /// The water bar at the foot of the screen: X is its left edge, Y its fill in percent, the
+        /// water gauge.
+        /// </summary>
+        public struct WaterIndicator
+        {
+            public Vector2 indicatorPosition;
+        }
+        public WaterIndicator waterIndicator
+        {
+            get
+            {
+                WaterIndicator indicator;
+                indicator.indicatorPosition = new Vector2(0, this.PercentWater);
+                return indicator;
+            }
+        }
         public bool DoOnceGrow = true;
         public bool IsDead
         {

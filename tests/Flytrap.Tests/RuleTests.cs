@@ -1,0 +1,201 @@
+using System.Collections.Generic;
+using Flytrap;
+using Xunit;
+
+namespace Flytrap.Tests
+{
+    public class EnemyWaveControllerTests
+    {
+        static EnemyWave Wave(float speed, float spawnSpeed, bool angry, params int[][] layers)
+        {
+            EnemyWave wave = new EnemyWave();
+            foreach (int[] layer in layers)
+                wave.AddLayer(new List<int>(layer));
+            wave.enemySpeed = speed;
+            wave.enemySpawnSpeed = spawnSpeed;
+            wave.IsAngryLevel = angry;
+            return wave;
+        }
+
+        EnemyWaveController TwoLevels()
+        {
+            EnemyWaveController controller = new EnemyWaveController();
+            controller.AddWave(Wave(1.0f, 275f, false, new[] { 1, 0, 0 }, new[] { 0, 4, 0 }, new[] { 0, 0, 10 }));
+            controller.AddWave(Wave(1.7f, 80f, true, new[] { 2, 12, 13 }));
+            return controller;
+        }
+
+        [Fact]
+        public void NextLayer_WalksTheLevelsLayersAndEndsWithNull()
+        {
+            EnemyWaveController controller = TwoLevels();
+            Assert.Equal(new List<int> { 1, 0, 0 }, controller.NextLayer());
+            Assert.False(controller.IsLastLayer());
+            Assert.Equal(new List<int> { 0, 4, 0 }, controller.NextLayer());
+            Assert.Equal(new List<int> { 0, 0, 10 }, controller.NextLayer());
+            Assert.True(controller.IsLastLayer());
+            Assert.Null(controller.NextLayer());
+
+            controller.currentLevel = 2;
+            Assert.Null(controller.NextLayer());
+        }
+
+        [Fact]
+        public void NextLevel_WaitsForTheLastLayerThenCopiesTheNextWave()
+        {
+            EnemyWaveController controller = TwoLevels();
+            controller.NextLayer();
+            Assert.Equal(-2, controller.NextLevel());
+            Assert.Equal(0, controller.currentLevel);
+
+            controller.NextLayer();
+            Assert.Equal(0, controller.NextLevel());
+            Assert.Equal(1, controller.currentLevel);
+            Assert.Equal(0, controller.currentLayer);
+            Assert.Equal(1.7f, controller.currentSpeed);
+            Assert.Equal(80f, controller.currentSpawnSpeed);
+            Assert.True(controller.IsAngrylevel);
+
+            Assert.Equal(-1, controller.NextLevel());
+            controller.currentLevel = 2;
+            Assert.Equal(-1, controller.NextLevel());
+        }
+
+        [Fact]
+        public void Reset_RewindsAndDropsTheLayersAndEnemiesAddedInPlay()
+        {
+            EnemyWaveController controller = TwoLevels();
+            controller.AddLayer(new List<int> { 0, 1, 0 }, 0);
+            controller.AddEnemies(1);
+            controller.NextLayer();
+            controller.NextLayer();
+            controller.NextLayer();
+            Assert.False(controller.IsLastLayer());
+            controller.NextLevel();
+
+            controller.Reset();
+            Assert.Equal(0, controller.currentLevel);
+            Assert.Equal(0, controller.currentLayer);
+            Assert.Equal(2, controller.getEnemies());
+            controller.NextLayer();
+            controller.NextLayer();
+            controller.NextLayer();
+            Assert.True(controller.IsLastLayer());
+        }
+
+        [Fact]
+        public void AddEnemies_StaysBetweenZeroAndTheDdaSlots()
+        {
+            EnemyWaveController controller = TwoLevels();
+            Assert.Equal(1, controller.AddEnemies(5));
+            Assert.Equal(3, controller.getEnemies());
+            Assert.Equal(0, controller.AddEnemies(-4));
+            Assert.False(controller.allEnemiesRemoved(1));
+            Assert.True(controller.allEnemiesRemoved(2));
+        }
+    }
+
+    public class EnemyWaveTests
+    {
+        [Fact]
+        public void AddLayer_CountsRegularAndDdaIdsAndResetKeepsTheStartingLayers()
+        {
+            EnemyWave wave = new EnemyWave();
+            wave.AddLayer(new List<int> { 0, 1, 9, 10, 18, 0, 4, 0, 0 });
+            wave.AddLayer(new List<int> { 0, 0, 0, 0, 0, 0, 0, 0, 13 });
+            Assert.Equal(3, wave.numEnemies);
+            Assert.Equal(3, wave.numDDASlots);
+
+            wave.AddLayer(new List<int> { 1, 1, 1, 1, 1, 1, 1, 1, 1 }, false);
+            Assert.Equal(3, wave.enemyLayers);
+            Assert.Equal(3, wave.numEnemies);
+            wave.Reset();
+            Assert.Equal(2, wave.enemyLayers);
+            Assert.Null(wave.GetCurrentEnemyLayer(2));
+        }
+    }
+
+    public class ExtraLifeObjectTests
+    {
+        static ExtraLifeObject Life()
+        {
+            ExtraLifeObject life = new ExtraLifeObject();
+            life.animationSet = new AnimationSet(20, null);
+            life.width = 59;
+            life.height = 70;
+            life.SetupAnimations();
+            return life;
+        }
+
+        [Fact]
+        public void NextGrow_ShowsTheStageOfTheFillAndNeverGoesBack()
+        {
+            ExtraLifeObject life = Life();
+            Assert.False(life.NextGrow(0.2f));
+            Assert.Equal(0, life.animationSet.getActiveAnimation);
+            Assert.True(life.NextGrow(0.25f));
+            Assert.Equal(1, life.animationSet.getActiveAnimation);
+            Assert.True(life.NextGrow(0.5f));
+            Assert.Equal(2, life.animationSet.getActiveAnimation);
+            Assert.True(life.NextGrow(0.8f));
+            Assert.Equal(3, life.animationSet.getActiveAnimation);
+            Assert.True(life.NextGrow(0.5f));
+            Assert.Equal(3, life.animationSet.getActiveAnimation);
+            Assert.True(life.NextGrow(1f));
+            Assert.Equal(4, life.animationSet.getActiveAnimation);
+        }
+
+        [Fact]
+        public void NextGrow_ReplacesTheTransitionJustBeforeTheStage()
+        {
+            ExtraLifeObject life = Life();
+            life.animationSet.SetActiveAnimation(8);
+            life.NextGrow(1f);
+            Assert.Equal(4, life.animationSet.getActiveAnimation);
+            life.animationSet.SetActiveAnimation(7);
+            life.NextGrow(0.75f);
+            Assert.Equal(3, life.animationSet.getActiveAnimation);
+            life.animationSet.SetActiveAnimation(9);
+            life.NextGrow(0.75f);
+            Assert.Equal(9, life.animationSet.getActiveAnimation);
+        }
+    }
+
+    public class AnimationTests
+    {
+        [Fact]
+        public void Update_AdvancesAFrameOnlyPastItsSpeedAndDelay()
+        {
+            AnimationSet set = new AnimationSet(2, null);
+            set.AddAnimation(new Animation(10, 20, 32, 40, 3, 100f, 1f));
+            set.DelayFrame(0, 1, 50f);
+
+            set.Update(100f, 1f);
+            Assert.Equal(0, set.GetCurrentFrame());
+            set.Update(500f, 0f);
+            Assert.Equal(0, set.GetCurrentFrame());
+            set.Update(101f, 1f);
+            Assert.Equal(1, set.GetCurrentFrame());
+            Assert.Equal(new Microsoft.Xna.Framework.Rectangle(42, 20, 32, 40), set.GetLocation());
+
+            set.Update(120f, 1f);
+            Assert.Equal(1, set.GetCurrentFrame());
+            set.Update(60f, 1f);
+            Assert.Equal(2, set.GetCurrentFrame());
+            Assert.Equal(50f, set.GetFrameDelay(0, 1));
+        }
+
+        [Fact]
+        public void Update_WrapsAfterTheLastFrameAndCountsTheLoop()
+        {
+            AnimationSet set = new AnimationSet(1, null);
+            set.AddAnimation(new Animation(0, 0, 10, 10, 2, 10f, 2f));
+            set.AddAnimation(new Animation(0, 0, 10, 10, 2, 10f, 2f));
+            set.Update(6f, 1f);
+            set.Update(6f, 1f);
+            Assert.Equal(0, set.GetCurrentFrame());
+            Assert.Equal(1, set.animationArray[0].numLoops);
+            Assert.Single(set.animationArray);
+        }
+    }
+}
