@@ -386,6 +386,9 @@ namespace Flytrap
         public Game1()
         {
             graphics = new GraphicsDeviceManager(this);
+            // MonoGame's desktop device takes its stencil bits from the window it is created
+            // with, before Initialize, so the stencil test needs them asked for here.
+            graphics.PreferredDepthStencilFormat = DepthFormat.Depth24Stencil8;
 
             // The component is added to Components so the game updates it every frame. The gamer
             // services API depends on that.
