@@ -1,0 +1,122 @@
+using System;
+using System.Reflection;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Flytrap.Tests
+{
+    /// <summary>
+    /// Runs a Game1 frame by frame in this thread, as Program's Run does, with player one's pad
+    /// handed to the controller stand-in.
+    /// </summary>
+    sealed class GameHarness : IDisposable
+    {
+        public readonly Game1 Game = new Game1();
+
+        public GameHarness()
+        {
+            Game.RunOneFrame();
+            // No window manager gives the window focus here; an inactive game pauses play.
+            object platform = typeof(Game).GetField("Platform", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game);
+            platform.GetType().GetProperty("IsActive").SetValue(platform, true);
+        }
+
+        public static GamePadState Pad(params Buttons[] buttons)
+        {
+            return new GamePadState(Vector2.Zero, Vector2.Zero, 0f, 0f, buttons);
+        }
+
+        public void Frames(int count, params Buttons[] buttons)
+        {
+            GamePad.TestState = Pad(buttons);
+            for (int i = 0; i < count; i++)
+                Game.RunOneFrame();
+            GamePad.TestState = Pad();
+        }
+
+        /// <summary>
+        /// Holds the buttons until the game leaves the state it is in, then lets go for a frame.
+        /// </summary>
+        public void Press(params Buttons[] buttons)
+        {
+            GameState before = State;
+            Until(() => State != before || Exited, buttons);
+        }
+
+        /// <summary>
+        /// Holds the buttons until done is true (at most four seconds), then lets go for a frame.
+        /// </summary>
+        public void Until(Func<bool> done, params Buttons[] buttons)
+        {
+            GamePad.TestState = Pad(buttons);
+            for (int i = 0; i < 240 && !done(); i++)
+                Game.RunOneFrame();
+            Frames(1);
+        }
+
+        public GameState State
+        {
+            get { return Get<GameState>("m_MyState"); }
+            set { Set("m_MyState", value); }
+        }
+
+        public bool Exited
+        {
+            get
+            {
+                // Exit asks the game to stop; at the end of the frame the window's platform
+                // counts the request.
+                object platform = typeof(Game).GetField("Platform", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game);
+                return (bool)typeof(Game).GetField("_shouldExit", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game)
+                    || (int)platform.GetType().GetField("_isExiting", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(platform) > 0;
+            }
+        }
+
+        public T Get<T>(string field)
+        {
+            return (T)typeof(Game1).GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(Game);
+        }
+
+        public void Set(string field, object value)
+        {
+            typeof(Game1).GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).SetValue(Game, value);
+        }
+
+        /// <summary>
+        /// The colour the last frame left at a point of the window.
+        /// </summary>
+        public Color Pixel(int x, int y)
+        {
+            Color[] pixel = new Color[1];
+            Game.GraphicsDevice.GetBackBufferData(new Rectangle(x, y, 1, 1), pixel, 0, 1);
+            return pixel[0];
+        }
+
+        /// <summary>
+        /// The games are kept to the end of the run: disposing one shuts down MonoGame's sound
+        /// system, which does not start again in the same process.
+        /// </summary>
+        static readonly System.Collections.Generic.List<Game1> s_Finished = new System.Collections.Generic.List<Game1>();
+
+        /// <summary>
+        /// Asserts that the last frame shows the given placeholder colour at a point.
+        /// </summary>
+        public void AssertShows(uint rgb, int x, int y)
+        {
+            Color seen = Pixel(x, y);
+            Color expected = new Color((int)(rgb >> 16) & 255, (int)(rgb >> 8) & 255, (int)rgb & 255);
+            Assert.True(Math.Abs(seen.R - expected.R) <= 2 && Math.Abs(seen.G - expected.G) <= 2 && Math.Abs(seen.B - expected.B) <= 2,
+                "expected " + expected + " at " + x + "," + y + " but saw " + seen);
+        }
+
+        public void Dispose()
+        {
+            GamePad.TestState = null;
+            s_Finished.Add(Game);
+        }
+    }
+}
