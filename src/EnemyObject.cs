@@ -2367,7 +2367,7 @@ namespace Flytrap
                                 if (!playedOnce && !this.IgnoreCrazy)
                                 {
                                     grunt.Volume = 0.7f;
-                                    grunt.Resume();
+                                    grunt.Play();
                                     playedOnce = true;
                                 }
                                 isSplashed = true;
@@ -2638,7 +2638,7 @@ namespace Flytrap
                                 if (!playedOnce && !this.IgnoreCrazy)
                                 {
                                     grunt.Volume = 0.7f;
-                                    grunt.Resume();
+                                    grunt.Play();
                                     playedOnce = true;
                                 }
                                 isSplashed = true;
@@ -2898,7 +2898,7 @@ namespace Flytrap
                                 if (!playedOnce && !this.IgnoreCrazy)
                                 {
                                     grunt.Volume = 0.7f;
-                                    grunt.Resume();
+                                    grunt.Play();
                                     playedOnce = true;
                                 }
                                 isSplashed = true;
@@ -3088,7 +3088,7 @@ namespace Flytrap
                     if (!playedOnce && !swallowed && !IsCatapillar())
                     {
                         grunt.Volume = 0.7f;
-                        grunt.Resume();
+                        grunt.Play();
                     }
                     isSplashed = true;
                     // For caterpillars, playedOnce stays clear so their stun update can still play

@@ -190,7 +190,7 @@ namespace Flytrap
                     // The full-grow sound resumes only once per entry into stage 4; the flag
                     // blocks repeats until stage 4 ends.
                     if(!DoFullGrowEffect)
-                        this.FullGrowSound.Resume();
+                        this.FullGrowSound.Play();
                     DoFullGrowEffect = true;
                 }
                 // After one loop of a growth stage, stage n moves to its transition n + 5; stage 4

@@ -243,7 +243,7 @@ namespace Flytrap
                             {
                                 if (m_FontColorBack.A == 0)
                                     if (SFXi_Light.State != SoundState.Playing)
-                                        SFXi_Light.Resume();
+                                        SFXi_Light.Play();
                                 m_VictoryTimer++;
                                 m_LightMask += 8;
                                 // Alpha is a byte, so it only steps up by 4 while at most 251.
@@ -264,7 +264,7 @@ namespace Flytrap
                                 m_LightMask += 8;
                                 if (m_FontColor.A == 0)
                                     if (SFXi_LevelAppear.State != SoundState.Playing)
-                                        SFXi_LevelAppear.Resume();
+                                        SFXi_LevelAppear.Play();
                                 if (m_FontColor.A <= 251)
                                 {
                                     m_FontColor.A += 4;
@@ -307,7 +307,7 @@ namespace Flytrap
                                 m_VictoryTimer += 3;
                                 m_SpiralRadians = -1 * MathHelper.ToRadians((m_VictoryTimer - 568) / ((float)607 - 568) * 360);
                                 if (m_FontColor.A == 255)
-                                    SFXi_LevelVanish.Resume();
+                                    SFXi_LevelVanish.Play();
                                 if (m_FontColor.A < 4)
                                 {
                                     m_FontColor.A = 0;
@@ -707,7 +707,7 @@ namespace Flytrap
                 // ducks the fire sound by 20% per frame.
                 if (doAttackGrab == true)
                 {
-                    SFXi_Inhale.Resume();
+                    SFXi_Inhale.Play();
                     if (m_MyState == GameState.Play)
                     {
                         GamePad.SetVibration(CurrentPlayer, 0.2f, 0.2f);
@@ -757,7 +757,7 @@ namespace Flytrap
                         distance = (m_FlyPowerup.GetCenter() - flytrapAvatar.GetCenter());
                         if (distance.Length() < 150 && m_FlyPowerup.alive == true)
                         {
-                            SFXi_Swallow.Resume();
+                            SFXi_Swallow.Play();
                             m_FlyPowerup.Swallowed = true;
                             m_FlyPowerup.Inhaled = false;
                             m_FlyPowerup.Splashed = false;
@@ -815,11 +815,11 @@ namespace Flytrap
                             SFXi_Fire.Volume = 0.7f;
                             if (playerLives < 2 || playerLives >= 800)
                             {
-                                SFXi_SuperFire.Resume();
+                                SFXi_SuperFire.Play();
                             }
                             else
                             {
-                                SFXi_Fire.Resume();
+                                SFXi_Fire.Play();
                             }
                             myCounter++;
                         }
@@ -947,7 +947,7 @@ namespace Flytrap
                             distance = (eStruct.GetCenter() - flytrapAvatar.GetCenter());
                             if (distance.Length() < 150 && eStruct.alive == true)
                             {
-                                SFXi_Swallow.Resume();
+                                SFXi_Swallow.Play();
                                 eStruct.swallowed = true;
                             }
 
@@ -1262,7 +1262,7 @@ namespace Flytrap
                                 eStruct.splash.Stop();
 
                         eStruct.collisionVector += new Vector2(0f, -2.5f);
-                        SFXi_Bounce.Resume();
+                        SFXi_Bounce.Play();
                     }
                     
 
@@ -1437,7 +1437,7 @@ namespace Flytrap
                                             DeathExplosionEmitter.position = flytrapAvatar.GetCenter();
                                             DeathExplosionEmitter.started = true;
                                             DeathExplosionEmitter.Update(gameTime, false, 0f);
-                                            SFXi_PopFlytrap.Resume();
+                                            SFXi_PopFlytrap.Play();
                                         }
                                         // A kill knocks every other idle enemy back. Those above
                                         // the plant's center line are flung up; those below are
@@ -1517,7 +1517,7 @@ namespace Flytrap
 
 
                                         eStruct.collisionVector += new Vector2(0f, -2.5f);
-                                        SFXi_Bounce.Resume();
+                                        SFXi_Bounce.Play();
                                     }
 
 
@@ -1548,7 +1548,7 @@ namespace Flytrap
                                                 DeathExplosionEmitter.position = closestLife.GetCenter();
                                                 DeathExplosionEmitter.started = true;
                                                 DeathExplosionEmitter.Update(gameTime, false, 0f);
-                                                SFXi_PopLife.Resume();
+                                                SFXi_PopLife.Play();
                                             }
                                         }
                                   
@@ -1791,7 +1791,7 @@ namespace Flytrap
                     flytrapAvatar.DoOnceGrow = false;
                     if (extraLives.Count > flytrapAvatar.DeadLifeIndex && flytrapAvatar.DeadLifeIndex > -1)
                         extraLives[flytrapAvatar.DeadLifeIndex].alive = false;
-                    SFXi_LifeGrow.Resume();
+                    SFXi_LifeGrow.Play();
                 }
 
                 foreach (EnemyObject eStruct in enemiesToBeRemoved)
@@ -1878,7 +1878,7 @@ namespace Flytrap
                                 DeathExplosionEmitter.position = flytrapAvatar.GetCenter();
                                 DeathExplosionEmitter.started = true;
                                 DeathExplosionEmitter.Update(gameTime, false, 0f);
-                                SFXi_PopFlytrap.Resume();
+                                SFXi_PopFlytrap.Play();
                                 foreach (EnemyObject eStruct2 in enemies)
                                 {
                                     if (eStruct2.isAttacking == false)
@@ -2706,7 +2706,7 @@ namespace Flytrap
                                 if (SFXi_Light.State != SoundState.Playing)
                                 {
                                     if(m_DayLevel > 1)
-                                        SFXi_Light.Resume();
+                                        SFXi_Light.Play();
                                 }
                             Timer++;
                             m_LightMask += 8;
@@ -2729,7 +2729,7 @@ namespace Flytrap
                                 if (SFXi_LevelAppear.State != SoundState.Playing)
                                 {
                                     if (m_DayLevel > 1)
-                                        SFXi_LevelAppear.Resume();
+                                        SFXi_LevelAppear.Play();
                                 }
                             if (m_FontColor.A <= 251)
                             {
@@ -2755,7 +2755,7 @@ namespace Flytrap
                                 if (SFXi_LevelVanish.State != SoundState.Playing)
                                 {
                                     if (m_DayLevel > 1)
-                                        SFXi_LevelVanish.Resume();
+                                        SFXi_LevelVanish.Play();
                                 }
                             Timer++;
                             m_LightMask += 8;

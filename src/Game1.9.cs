@@ -187,7 +187,7 @@ namespace Flytrap
             SFX_XtraLifeFullGrow = Content.Load<SoundEffect>("Sounds/XtraLifeFullGrow");
             SFX_Bounce = Content.Load<SoundEffect>("Sounds/Bounce");
 
-            // Update starts each of these with Resume; none loops, and the fire sound is set to
+            // Update starts each of these with Play; none loops, and the fire sound is set to
             // 0.7 each time a beam starts.
             SFXi_Inhale = SFX_Inhale.CreateInstance();
             SFXi_Fire = SFX_Fire.CreateInstance();

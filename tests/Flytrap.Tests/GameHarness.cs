@@ -30,12 +30,30 @@ namespace Flytrap.Tests
             return new GamePadState(Vector2.Zero, Vector2.Zero, 0f, 0f, buttons);
         }
 
+        static readonly MethodInfo s_Update = typeof(Game1).GetMethod("Update", BindingFlags.NonPublic | BindingFlags.Instance);
+        static readonly MethodInfo s_Draw = typeof(Game1).GetMethod("Draw", BindingFlags.NonPublic | BindingFlags.Instance);
+        TimeSpan m_Total = TimeSpan.FromSeconds(1);
+
+        /// <summary>
+        /// Runs frames of a sixtieth of a second each, Update then Draw, with the buttons held.
+        /// </summary>
         public void Frames(int count, params Buttons[] buttons)
         {
-            GamePad.TestState = Pad(buttons);
             for (int i = 0; i < count; i++)
-                Game.RunOneFrame();
+                Step(true, buttons);
             GamePad.TestState = Pad();
+        }
+
+        void Step(bool draw, Buttons[] buttons)
+        {
+            GamePad.TestState = Pad(buttons);
+            m_Screen = null;
+            TimeSpan elapsed = TimeSpan.FromTicks(TimeSpan.TicksPerSecond / 60);
+            m_Total += elapsed;
+            GameTime time = new GameTime(m_Total, elapsed);
+            s_Update.Invoke(Game, new object[] { time });
+            if (draw)
+                s_Draw.Invoke(Game, new object[] { time });
         }
 
         /// <summary>
@@ -52,9 +70,19 @@ namespace Flytrap.Tests
         /// </summary>
         public void Until(Func<bool> done, params Buttons[] buttons)
         {
-            GamePad.TestState = Pad(buttons);
-            for (int i = 0; i < 240 && !done(); i++)
-                Game.RunOneFrame();
+            Until(done, 240, buttons);
+        }
+
+        /// <summary>
+        /// Holds the buttons until done is true, for at most the given frames, then lets go for a
+        /// frame.
+        /// </summary>
+        public void Until(Func<bool> done, int most, params Buttons[] buttons)
+        {
+            // Every eighth frame is drawn, as the game's own loop skips draws when it falls
+            // behind: the drawing here is done in software.
+            for (int i = 1; i <= most && !done(); i++)
+                Step(i % 8 == 0, buttons);
             Frames(1);
         }
 
@@ -86,21 +114,21 @@ namespace Flytrap.Tests
             typeof(Game1).GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).SetValue(Game, value);
         }
 
+        Color[] m_Screen;
+
         /// <summary>
-        /// The colour the last frame left at a point of the window.
+        /// The colour the last frame left at a point of the window. Reading the back buffer is
+        /// slow, so one read serves every point until the next frame.
         /// </summary>
         public Color Pixel(int x, int y)
         {
-            Color[] pixel = new Color[1];
-            Game.GraphicsDevice.GetBackBufferData(new Rectangle(x, y, 1, 1), pixel, 0, 1);
-            return pixel[0];
+            if (m_Screen == null)
+            {
+                m_Screen = new Color[1280 * 720];
+                Game.GraphicsDevice.GetBackBufferData(m_Screen);
+            }
+            return m_Screen[y * 1280 + x];
         }
-
-        /// <summary>
-        /// The games are kept to the end of the run: disposing one shuts down MonoGame's sound
-        /// system, which does not start again in the same process.
-        /// </summary>
-        static readonly System.Collections.Generic.List<Game1> s_Finished = new System.Collections.Generic.List<Game1>();
 
         /// <summary>
         /// Asserts that the last frame shows the given placeholder colour at a point.
@@ -112,6 +140,12 @@ namespace Flytrap.Tests
             Assert.True(Math.Abs(seen.R - expected.R) <= 2 && Math.Abs(seen.G - expected.G) <= 2 && Math.Abs(seen.B - expected.B) <= 2,
                 "expected " + expected + " at " + x + "," + y + " but saw " + seen);
         }
+
+        /// <summary>
+        /// The games are kept to the end of the run: disposing one shuts down MonoGame's sound
+        /// system, which does not start again in the same process.
+        /// </summary>
+        static readonly System.Collections.Generic.List<Game1> s_Finished = new System.Collections.Generic.List<Game1>();
 
         public void Dispose()
         {

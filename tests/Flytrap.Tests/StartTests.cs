@@ -74,7 +74,7 @@ namespace Flytrap.Tests
                 h.AssertShows(0x1c2452, 1000, 60);
                 h.AssertShows(0x1b5e20, 640, 500);
                 h.AssertShows(0x7cb342, 128, 680);
-                h.Until(() => h.Get<List<EnemyObject>>("enemies").Count > 0);
+                h.Until(() => h.Get<List<EnemyObject>>("enemies").Count > 0, 1500);
                 h.Frames(10);
                 EnemyObject frog = h.Get<List<EnemyObject>>("enemies")[0];
                 h.AssertShows(0xff7043, (int)frog.getPosition.X, (int)frog.getPosition.Y);
