@@ -1559,6 +1559,7 @@ namespace Flytrap
                                 }
                             }
                         }
+                    }
                         // Splashed enemies closer than 25 px to another enemy are pushed apart
                         // vertically. A splashed enemy landing on an idle one stuns it and passes
                         // momentum scaled by its size.
@@ -1769,7 +1770,6 @@ namespace Flytrap
                         }
                         waterUpdate = false;
 
-                    }
                     // A swallowed enemy is centered on the plant and sinks. It dies once it is 50
                     // px below the plant's top.
                     if (eStruct.alive == true && eStruct.swallowed == true)

@@ -59,7 +59,7 @@ namespace Flytrap
                 m_VictoryTextures.Add(Content.Load<Texture2D>("Textures/Victory" + i));
             }
             // One day text for each level after level 0, one day-complete text for each day but
-            // the last, and one spiral for each day, the first day's included.
+            // the last, and one spiral for each day from day 0 (the first level) to the last.
             for (int i = 1; i < waveController.maxLevels; i++)
             {
                 m_DayTexts.Add(Content.Load<Texture2D>("Textures/Day" + i));
@@ -68,7 +68,7 @@ namespace Flytrap
             {
                 m_DayCompleteTexts.Add(Content.Load<Texture2D>("Textures/DayComplete" + i));
             }
-            for (int i = 1; i <= 9; i++)
+            for (int i = 1; i <= 8; i++)
             {
                 m_SpiralTextures.Add(Content.Load<Texture2D>("Textures/Spiral" + i));
             }

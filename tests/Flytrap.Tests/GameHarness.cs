@@ -86,6 +86,49 @@ namespace Flytrap.Tests
             Frames(1);
         }
 
+        public PlayerObject Avatar
+        {
+            get { return Get<PlayerObject>("flytrapAvatar"); }
+        }
+
+        public System.Collections.Generic.List<EnemyObject> Enemies
+        {
+            get { return Get<System.Collections.Generic.List<EnemyObject>>("enemies"); }
+        }
+
+        /// <summary>
+        /// Steers the plant until it stands with its centre within 12 pixels of x, letting go
+        /// early enough for it to slide to a stop there.
+        /// </summary>
+        public void MoveTo(Func<float> x)
+        {
+            for (int i = 0; i < 600; i++)
+            {
+                float gap = x() - Avatar.GetCenter().X;
+                float slide = Avatar.velocity.X * Avatar.velocity.X / (2 * 0.575f);
+                if (Math.Abs(gap) < 12 && Avatar.velocity.X == 0)
+                    break;
+                if (Math.Abs(gap) > slide + 12)
+                    Step(i % 8 == 0, new[] { gap > 0 ? Buttons.DPadRight : Buttons.DPadLeft });
+                else
+                    Step(i % 8 == 0, new Buttons[0]);
+            }
+            Frames(1);
+        }
+
+        /// <summary>
+        /// Puts the game where a long play would have brought it: the given level's layers all
+        /// spawned and its enemies all gone, so that the next frames end it.
+        /// </summary>
+        public void EndOfLevel(int level)
+        {
+            EnemyWaveController waves = Get<EnemyWaveController>("waveController");
+            waves.currentLevel = level;
+            waves.currentLayer = 100;
+            Enemies.Clear();
+            Set("currentEnemyTotal", waves.getEnemies());
+        }
+
         public GameState State
         {
             get { return Get<GameState>("m_MyState"); }
@@ -107,6 +150,15 @@ namespace Flytrap.Tests
         public T Get<T>(string field)
         {
             return (T)typeof(Game1).GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(Game);
+        }
+
+        /// <summary>
+        /// A field of an object that the game holds in one of its fields.
+        /// </summary>
+        public T Get<T>(string field, string inner)
+        {
+            object held = Get<object>(field);
+            return (T)held.GetType().GetField(inner, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(held);
         }
 
         public void Set(string field, object value)
