@@ -17,8 +17,7 @@ namespace Flytrap
         {
            
             // Any exception thrown while drawing is caught at the end and switches the game to the
-            // Error state, so the next frame draws the error screen instead of crashing; a failure
-            // partway through can leave a sprite batch begun and not ended.
+            // Error state, so the next frame draws the error screen instead of crashing.
             try
             {
                 //this is the normal background that is drawn
@@ -593,6 +592,15 @@ namespace Flytrap
             catch (Exception)
             {
                 m_MyState = GameState.Error;
+                // A failure partway through leaves its sprite batch begun; it is ended here so
+                // that the next frame can begin the error screen's.
+                try
+                {
+                    spriteBatch.End();
+                }
+                catch (InvalidOperationException)
+                {
+                }
             }
         }
     }

@@ -300,5 +300,19 @@ namespace Flytrap.Tests
                 Assert.True(yellow);
             }
         }
+
+        [Fact]
+        public void Error_AnExceptionInDrawShowsTheErrorScreenNotInUpdate()
+        {
+            using (GameHarness h = Play())
+            {
+                h.Set("m_WaterBarSprite", null);
+                h.Frames(1);
+                Assert.Equal(GameState.Error, h.State);
+                h.Frames(1);
+                Assert.Equal("Not In Update", h.Get<string>("ErrorText"));
+                h.AssertShows(0x37474f, 640, 300);
+            }
+        }
     }
 }
