@@ -143,6 +143,14 @@ namespace Flytrap.Tests
                 Assert.True(h.Avatar.Invincible);
                 h.Frames(62);
                 Assert.False(h.Avatar.Invincible);
+
+                // The level's last enemy, the rest gone and every layer spawned, turns angry.
+                EnemyObject last = FirstEnemy(h);
+                h.Enemies.RemoveAll(e => e != last);
+                waves.currentLayer = 100;
+                h.Set("currentEnemyTotal", waves.getEnemies() - 1);
+                h.Frames(1);
+                Assert.True(last.isCrazy);
             }
         }
 
@@ -312,6 +320,44 @@ namespace Flytrap.Tests
                 h.Frames(1);
                 Assert.Equal("Not In Update", h.Get<string>("ErrorText"));
                 h.AssertShows(0x37474f, 640, 300);
+            }
+        }
+
+        [Fact]
+        public void ResetGame_MovesTheDifficultyByTheLivesTheLastGameEndedWith()
+        {
+            using (GameHarness h = Play())
+            {
+                GameTime time = new GameTime(System.TimeSpan.FromSeconds(5), System.TimeSpan.FromTicks(166667));
+                short[] oldLives = { 1, 2, 4, 6 };
+                short[] change = { 1, -1, -2, -3 };
+                for (int i = 0; i < oldLives.Length; i++)
+                {
+                    h.Set("m_AdditionalDifficulty", (short)10);
+                    h.Set("m_OldPLayerLives", oldLives[i]);
+                    h.Set("playerLives", 7);
+                    h.Game.ResetGame(time);
+                    Assert.Equal(10 + change[i], h.Get<short>("m_AdditionalDifficulty"));
+                    Assert.Equal(7, h.Get<short>("m_OldPLayerLives"));
+                }
+                h.Set("m_AdditionalDifficulty", (short)-3);
+                h.Game.ResetGame(time);
+                Assert.Equal(-3, h.Get<short>("m_AdditionalDifficulty"));
+            }
+        }
+
+        [Fact]
+        public void CalculateClosestLife_TakesTheExactColumnElseTheNearestLivingLife()
+        {
+            using (GameHarness h = Play())
+            {
+                // The spare lives start alive on attack spaces 2, 18 and 10, in that order; a tie
+                // keeps the first.
+                Assert.Equal(18, h.Game.CalculateClosestLife(18));
+                Assert.Equal(10, h.Game.CalculateClosestLife(13));
+                Assert.Equal(2, h.Game.CalculateClosestLife(6));
+                h.Get<List<ExtraLifeObject>>("extraLives").ForEach(life => life.alive = false);
+                Assert.Equal(-1, h.Game.CalculateClosestLife(4));
             }
         }
     }
