@@ -10,7 +10,8 @@ using Xunit;
 namespace Flytrap.Tests
 {
     /// <summary>
-    /// Runs a Game1 frame by frame in this thread, as Program's Run does, with player one's pad
+    /// Starts a Game1 in this thread as Program's Run does (its first frame initializes it and
+    /// loads its content), then steps its Update and Draw with chosen times, player one's pad
     /// handed to the controller stand-in.
     /// </summary>
     sealed class GameHarness : IDisposable

@@ -76,10 +76,12 @@ namespace Flytrap.Tests
             using (GameHarness h = Play())
             {
                 EnemyObject frog = FirstEnemy(h);
+                Color fullBar = h.Pixel(1270, 712);
                 Stun(h, frog);
                 Assert.Equal(1, frog.animationSet.getActiveAnimation);
+                // The water bar falls with the gauge, away from the right end of the screen.
                 Assert.True(h.Avatar.PercentWater < 100);
-                Assert.Equal(h.Avatar.PercentWater, h.Avatar.waterIndicator.indicatorPosition.Y);
+                Assert.NotEqual(fullBar, h.Pixel(1270, 712));
                 Assert.Same(h.Get<Texture2D>("m_BeamSprite"), h.Get<List<ParticleEmitters>>("WaterEmitter")[0].getSprite);
 
                 h.Until(() => h.Avatar.PercentWater == 100, 300);
