@@ -53,7 +53,7 @@ namespace Flytrap
         /// Added to the random starting frame of the idle animation in SetupAnimations.
         /// </summary>
         int m_StartingFrame;
-        public float yScaleMod = 1f;
+        public float yScaleMod = 0f;
         float m_enemySpeed = 1f;
         /// <summary>
         /// Depth value recomputed every update from the state and the Y position. It is 1 while

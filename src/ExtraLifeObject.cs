@@ -197,6 +197,7 @@ namespace Flytrap
                 // goes to 5.
                 if (this.animationSet.animationArray[this.animationSet.getActiveAnimation].numLoops == 1)
                 {
+                    this.animationSet.animationArray[this.animationSet.getActiveAnimation].numLoops = 0;
                     if (this.animationSet.getActiveAnimation == 4)
                     {
                         DoFullGrowEffect = false;
@@ -204,9 +205,6 @@ namespace Flytrap
                     }
                     else
                         this.animationSet.SetActiveAnimation(this.animationSet.getActiveAnimation + 5);
-                    // Only the loop count of animation 1 is cleared, whichever stage has just
-                    // ended.
-                    this.animationSet.animationArray[1].numLoops = 0;
                 }
                    
             }

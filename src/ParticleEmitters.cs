@@ -60,11 +60,13 @@ namespace Flytrap
         }
 
         /// <summary>
-        /// particleAmount is not read; the pool size comes from particlecount, so set that first.
+        /// particleAmount is how many slots can be fired; the pool size comes from particlecount,
+        /// so set that first.
         /// </summary>
         public void Init(int randomSeed, int particleAmount)
         {
             randNum = new Random(randomSeed);
+            CurrentParticleCount = particleAmount;
 
             particle = new Particles[particlecount];
 
@@ -242,8 +244,8 @@ namespace Flytrap
                         }
                         current++;
 
-                        // current never passes CurrentParticleCount, so once the pool is used up
-                        // the last slot is refired every frame instead of wrapping.
+                        // current never passes CurrentParticleCount, so firing stops once those
+                        // slots are used up instead of wrapping.
                         current = (int)MathHelper.Clamp((float)current, 0, CurrentParticleCount);
                         shotCount = 0;
                     }

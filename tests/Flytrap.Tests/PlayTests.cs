@@ -122,6 +122,21 @@ namespace Flytrap.Tests
         }
 
         [Fact]
+        public void Swallow_SqueezesTheEnemyFromNothingAsItSinks()
+        {
+            using (GameHarness h = Play())
+            {
+                EnemyObject frog = FirstEnemy(h);
+                // Pulled into the plant, as in the inhale test.
+                frog.swallowed = true;
+                h.Frames(1);
+                Assert.Equal(0.02f, frog.yScaleMod, 4);
+                h.Frames(1);
+                Assert.Equal(0.04f, frog.yScaleMod, 4);
+            }
+        }
+
+        [Fact]
         public void Attack_AnEnemyReachingThePlantKillsItAndItRegrowsOverASpareLife()
         {
             using (GameHarness h = Play())

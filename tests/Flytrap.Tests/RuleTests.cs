@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using Flytrap;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 using Xunit;
 
 namespace Flytrap.Tests
@@ -158,6 +160,55 @@ namespace Flytrap.Tests
             life.animationSet.SetActiveAnimation(9);
             life.NextGrow(0.75f);
             Assert.Equal(9, life.animationSet.getActiveAnimation);
+        }
+
+        [Fact]
+        public void UpdateIdle_ASlotGrownAgainLoopsEveryStageAndGlowsAgain()
+        {
+            ExtraLifeObject life = Life();
+            life.FullGrowSound = new SoundEffect(new byte[2], 22050, AudioChannels.Mono).CreateInstance();
+            for (int growth = 0; growth < 2; growth++)
+            {
+                // Update refills a dead slot from the shriveled animation and moves it on with the gauge.
+                life.isGrowing = true;
+                life.animationSet.SetActiveAnimation(0);
+                int glowFrames = 0;
+                for (int stage = 1; stage <= 4; stage++)
+                {
+                    life.NextGrow(stage / 4f);
+                    int stageFrames = 0;
+                    for (int frame = 0; frame < 120; frame++)
+                    {
+                        life.UpdateIdle(16, 2);
+                        stageFrames += life.animationSet.getActiveAnimation == stage ? 1 : 0;
+                        glowFrames += life.DoFullGrowEffect ? 1 : 0;
+                    }
+                    Assert.True(stageFrames > 40, "growth " + growth + " stage " + stage + ": " + stageFrames);
+                }
+                Assert.True(glowFrames > 40, "growth " + growth + " glow: " + glowFrames);
+                Assert.Equal(5, life.animationSet.getActiveAnimation);
+                Assert.False(life.isGrowing);
+            }
+        }
+    }
+
+    public class ParticleEmittersTests
+    {
+        [Fact]
+        public void DeathBurst_FiresEveryDropFromThePlantAndNoneFromTheCorner()
+        {
+            // Built as Update builds it when the plant dies.
+            ParticleEmitters burst = new ParticleEmitters();
+            burst.Init(1, 700);
+            burst.particlecount = 700;
+            burst.Reinitialize(ParticleType.FlytrapDeath, 0f, 0);
+            burst.current = 0;
+            burst.position = new Vector2(640, 600);
+            burst.started = true;
+            for (int frame = 0; frame < 5; frame++)
+                burst.Update(new GameTime(), false, 0f);
+            Assert.Equal(700, burst.current);
+            Assert.All(burst.particle, p => Assert.True(Vector2.Distance(p.getPosition, burst.position) < 300, p.getPosition.ToString()));
         }
     }
 
