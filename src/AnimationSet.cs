@@ -213,6 +213,18 @@ namespace Flytrap
             // freezes the animation.
             time += t * velocity * animationSpeedMultiplier;
 
+            // A frame stepped past either end by NextFrame or LowerCurrentFrame wraps before its
+            // delay is read; past the last frame it counts a loop, as below.
+            if (currentFrame > frames - 1)
+            {
+                currentFrame = 0;
+                numLoops += 1;
+            }
+            else if (currentFrame < 0)
+            {
+                currentFrame = frames - 1;
+            }
+
             // A frame advances once time passes the base speed plus its own delay. The leftover
             // time is dropped, not carried forward.
             if (time > animationSpeed + frameDelay[currentFrame])

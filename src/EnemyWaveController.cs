@@ -75,9 +75,7 @@ namespace Flytrap
         {
             if( currentLevel < Enemies.Count )
             {
-                // The level may advance once the cursor reaches the last layer (enemyLayers - 1),
-                // not only after every layer has been taken.
-                if (currentLayer >= Enemies[currentLevel].enemyLayers -1)
+                if (currentLayer >= Enemies[currentLevel].enemyLayers)
                 {
                     if (Enemies.Count > currentLevel+1)
                     {

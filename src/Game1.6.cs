@@ -21,7 +21,7 @@ namespace Flytrap
             }
             if (level <= 0)
             {
-                return (level - 1) / 0f * 3;
+                return (level - 1) * 3;
             }
             return 0;
         }

@@ -80,13 +80,13 @@ namespace Flytrap
 
         /// <summary>
         /// Each call replaces every particle, so lifeTime, position and the firing cursor state of
-        /// the old pool are lost. shootNum, end and m_Gravity come from the last particle built,
-        /// and m_Gravity is never cleared here, so a beam built after a death burst still falls and
-        /// shrinks.
+        /// the old pool are lost. shootNum, end and m_Gravity come from the last particle built;
+        /// only the death bursts fall and shrink.
         /// </summary>
         public void Reinitialize(ParticleType type, float scale, int radians)
         {
             particle = new Particles[particlecount];
+            m_Gravity = false;
             float randX;
             float randY;
 
@@ -286,7 +286,7 @@ namespace Flytrap
                                 particle[i].velocity += new Vector2(0.0f, 0.15f);
                                 if ((particle[i].scale - new Vector2(0.005f, 0.005f)).X >= 0)
                                 {
-                                    particle[i].scale -= new Vector2(0.005f, 0.005f);
+                                    particle[i].scale = Vector2.Max(particle[i].scale - new Vector2(0.005f, 0.005f), Vector2.Zero);
                                 }
                             }
 
@@ -341,6 +341,7 @@ namespace Flytrap
 
                 switch (type)
                 {
+                    case ParticleType.BigBeam:
                     case ParticleType.WaterBeam:
 
                         randX = 0f;
@@ -368,9 +369,7 @@ namespace Flytrap
                         particle[i].xDeviation = ((float)randNum.NextDouble() * 1.4f - 0.7f);
                         particle[i].velocity = new Vector2(randX, -8f + ((float)(randNum.NextDouble() * 1.0 - 0.5)));
                         particle[i].alive = true;
-                        // i is never below CurrentParticleCount here, so added splash particles
-                        // always start inactive and cannot be fired.
-                        particle[i].active = (i < CurrentParticleCount);
+                        particle[i].active = true;
                         particle[i].rotationspeed = (int)(randNum.NextDouble() * 10 - 5);
                         particle[i].scale.X = 0.4f * (float)randNum.NextDouble();
                         particle[i].scale.Y = particle[i].scale.X;

@@ -50,6 +50,9 @@ namespace Flytrap.Tests
             Assert.Equal(-2, controller.NextLevel());
             Assert.Equal(0, controller.currentLevel);
 
+            // The last layer is still to come.
+            controller.NextLayer();
+            Assert.Equal(-2, controller.NextLevel());
             controller.NextLayer();
             Assert.Equal(0, controller.NextLevel());
             Assert.Equal(1, controller.currentLevel);
@@ -58,6 +61,7 @@ namespace Flytrap.Tests
             Assert.Equal(80f, controller.currentSpawnSpeed);
             Assert.True(controller.IsAngrylevel);
 
+            controller.NextLayer();
             Assert.Equal(-1, controller.NextLevel());
             controller.currentLevel = 2;
             Assert.Equal(-1, controller.NextLevel());
@@ -210,6 +214,40 @@ namespace Flytrap.Tests
             Assert.Equal(700, burst.current);
             Assert.All(burst.particle, p => Assert.True(Vector2.Distance(p.getPosition, burst.position) < 300, p.getPosition.ToString()));
         }
+
+        static void Fire(ParticleEmitters emitter, int frames)
+        {
+            emitter.position = new Vector2(640, 600);
+            emitter.started = true;
+            for (int frame = 0; frame < frames; frame++)
+                emitter.Update(new GameTime(), false, 0f);
+        }
+
+        [Fact]
+        public void AddParticles_TheAddedBeamAndSplashSlotsFire()
+        {
+            foreach (ParticleType type in new[] { ParticleType.BigBeam, ParticleType.WaterSplash })
+            {
+                ParticleEmitters emitter = new ParticleEmitters();
+                emitter.Init(1, 70);
+                emitter.Reinitialize(type, 0.18f, 0);
+                emitter.AddParticles(10, type, 0.18f, 0);
+                Fire(emitter, 90);
+                Assert.Equal(80, emitter.current);
+            }
+        }
+
+        [Fact]
+        public void Reinitialize_ABeamBuiltAfterADeathBurstNeitherFallsNorShrinks()
+        {
+            ParticleEmitters emitter = new ParticleEmitters();
+            emitter.Init(1, 70);
+            emitter.Reinitialize(ParticleType.FlytrapDeath, 0f, 0);
+            emitter.Reinitialize(ParticleType.WaterBeam, 0.18f, 0);
+            Fire(emitter, 5);
+            Assert.Equal(new Vector2(0f, -8f), emitter.particle[0].velocity);
+            Assert.Equal(new Vector2(0.18f, 0.18f), emitter.particle[0].scale);
+        }
     }
 
     public class AnimationTests
@@ -247,6 +285,16 @@ namespace Flytrap.Tests
             Assert.Equal(0, set.GetCurrentFrame());
             Assert.Equal(1, set.animationArray[0].numLoops);
             Assert.Single(set.animationArray);
+
+            // Frames stepped past either end by hand wrap at the next update.
+            set.NextFrame();
+            set.NextFrame();
+            set.Update(1f, 1f);
+            Assert.Equal(0, set.GetCurrentFrame());
+            Assert.Equal(2, set.animationArray[0].numLoops);
+            set.LowerCurrentFrame();
+            set.Update(1f, 1f);
+            Assert.Equal(1, set.GetCurrentFrame());
         }
     }
 }
