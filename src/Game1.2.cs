@@ -21,7 +21,7 @@ namespace Flytrap
         {
             List<ExtraLifeObject> extra = new List<ExtraLifeObject>();
             List<EnemyObject> m_requeueEnemies = new List<EnemyObject>();
-            new EnemyWaveController();
+            waveController = new EnemyWaveController();
 
             enemyWave = new EnemyWave();
             // The first wave is a single row of nine zeros with speed and spawn speed both at 1.0.

@@ -164,9 +164,7 @@ namespace Flytrap
                             {
                                 if (GamePad.GetState(p).Buttons.A == ButtonState.Pressed)
                                 {
-                                    // Milliseconds is the TimeSpan's millisecond component, 0–999,
-                                    // not the total elapsed time.
-                                    if ((gameTime.TotalGameTime - m_StartingTime).Milliseconds > 400)
+                                    if ((gameTime.TotalGameTime - m_StartingTime).TotalMilliseconds > 400)
                                     {
                                         CurrentPlayer = p;
                                         m_MyState = GameState.Tutorial1;
@@ -176,7 +174,7 @@ namespace Flytrap
                                 }
                                 if (GamePad.GetState(p).Buttons.Y == ButtonState.Pressed)
                                 {
-                                    if ((gameTime.TotalGameTime - m_StartingTime).Milliseconds > 400)
+                                    if ((gameTime.TotalGameTime - m_StartingTime).TotalMilliseconds > 400)
                                     {
                                         CurrentPlayer = p;
                                         m_MyState = GameState.Play;
@@ -186,7 +184,7 @@ namespace Flytrap
                                 }
                                 if (GamePad.GetState(p).Buttons.B == ButtonState.Pressed)
                                 {
-                                    if ((gameTime.TotalGameTime - m_StartingTime).Milliseconds > 400)
+                                    if ((gameTime.TotalGameTime - m_StartingTime).TotalMilliseconds > 400)
                                     {
                                         Exit();
                                         break;
@@ -194,7 +192,7 @@ namespace Flytrap
                                 }
                                 if (GamePad.GetState(p).Buttons.X == ButtonState.Pressed)
                                 {
-                                    if ((gameTime.TotalGameTime - m_StartingTime).Milliseconds > 400)
+                                    if ((gameTime.TotalGameTime - m_StartingTime).TotalMilliseconds > 400)
                                     {
                                         // Outside trial mode X does nothing. In trial mode it
                                         // opens the store, or the sign-in screen when the profile
@@ -411,7 +409,7 @@ namespace Flytrap
                     case GameState.Credits:
                         if (tmpGamePad.Buttons.Y == ButtonState.Pressed)
                         {
-                            if ((gameTime.TotalGameTime - m_StartingTime).Milliseconds > 400)
+                            if ((gameTime.TotalGameTime - m_StartingTime).TotalMilliseconds > 400)
                             {
                                 if (m_CreditsIndex >= 2)
                                 {
@@ -505,7 +503,7 @@ namespace Flytrap
                     case GameState.Tutorial1:
                         if (tmpGamePad.Buttons.Y == ButtonState.Pressed)
                         {
-                            if ((gameTime.TotalGameTime - m_StartingTime).Milliseconds > 400)
+                            if ((gameTime.TotalGameTime - m_StartingTime).TotalMilliseconds > 400)
                             {
                                 m_MyState = GameState.Tutorial2;
                                 m_StartingTime = gameTime.TotalGameTime;
@@ -515,7 +513,7 @@ namespace Flytrap
                     case GameState.Tutorial2:
                         if (tmpGamePad.Buttons.Y == ButtonState.Pressed)
                         {
-                            if ((gameTime.TotalGameTime - m_StartingTime).Milliseconds > 400)
+                            if ((gameTime.TotalGameTime - m_StartingTime).TotalMilliseconds > 400)
                             {
                                 m_MyState = GameState.Tutorial3;
                                 m_StartingTime = gameTime.TotalGameTime;
@@ -525,7 +523,7 @@ namespace Flytrap
                     case GameState.Tutorial3:
                         if (tmpGamePad.Buttons.Y == ButtonState.Pressed)
                         {
-                            if ((gameTime.TotalGameTime - m_StartingTime).Milliseconds > 400)
+                            if ((gameTime.TotalGameTime - m_StartingTime).TotalMilliseconds > 400)
                             {
                                 m_MyState = GameState.Tutorial4;
                                 m_StartingTime = gameTime.TotalGameTime;
@@ -535,7 +533,7 @@ namespace Flytrap
                     case GameState.Tutorial4:
                         if (tmpGamePad.Buttons.Y == ButtonState.Pressed)
                         {
-                            if ((gameTime.TotalGameTime - m_StartingTime).Milliseconds > 400)
+                            if ((gameTime.TotalGameTime - m_StartingTime).TotalMilliseconds > 400)
                             {
                                 if(m_FromMenu)
                                 {
@@ -553,14 +551,14 @@ namespace Flytrap
                         GamePad.SetVibration(CurrentPlayer, 0f, 0f);
                          if (GamePad.GetState(CurrentPlayer).Buttons.B == ButtonState.Pressed)
                          {
-                             if ((gameTime.TotalGameTime - m_StartingTime).Milliseconds > 400)
+                             if ((gameTime.TotalGameTime - m_StartingTime).TotalMilliseconds > 400)
                              {
                                  this.Exit();
                              }
                          }
                          if (GamePad.GetState(CurrentPlayer).Buttons.X == ButtonState.Pressed)
                          {
-                             if ((gameTime.TotalGameTime - m_StartingTime).Milliseconds > 400)
+                             if ((gameTime.TotalGameTime - m_StartingTime).TotalMilliseconds > 400)
                             {
                                  if (Guide.IsTrialMode)
                                  {
@@ -734,6 +732,10 @@ namespace Flytrap
                     Vector2 distance = new Vector2(0f, 0f);
                     float inhaleRadius = inhaleConeTop.width / 2;
                     distance = (m_FlyPowerup.GetCenter() - inhaleConeBottom.GetCenter());
+                    if (distance.X < 0)
+                    {
+                        distance.X *= -1;
+                    }
                     // The inhale cone narrows linearly from half its width at the top to zero at
                     // its bottom edge. A quarter of the target's scaled width is added so large
                     // bodies catch at the rim.

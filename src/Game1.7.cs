@@ -549,7 +549,7 @@ namespace Flytrap
                 }
                 //=========================
 
-                if(inhaleConeBottom.alive == true && m_MyState == GameState.Play)
+                if(inhaleConeTop.alive == true && m_MyState == GameState.Play)
                 {
                     Rectangle temp = inhaleConeTop.animationSet.GetLocation();
                     temp.Height = temp.Height - 30;

@@ -100,6 +100,18 @@ namespace Flytrap.Tests
         {
             using (GameHarness h = Play())
             {
+                // A splashed fly is pulled in from inside the cone, not from anywhere to its left.
+                PowerupObject fly = h.Get<PowerupObject>("m_FlyPowerup");
+                fly.alive = true;
+                fly.animationSet.SetActiveAnimation(2);
+                fly.getPosition = new Vector2(100, 250);
+                h.Frames(1, Buttons.A);
+                Assert.False(fly.Inhaled);
+                fly.getPosition = new Vector2(h.Avatar.GetCenter().X - fly.width / 2, 250);
+                h.Frames(1, Buttons.A);
+                Assert.True(fly.Inhaled);
+                fly.alive = false;
+
                 EnemyObject frog = FirstEnemy(h);
                 Stun(h, frog);
                 h.Until(() => !h.Enemies.Contains(frog), 300, Buttons.A);

@@ -22,6 +22,11 @@ namespace Flytrap.Tests
                 Assert.Equal(720, h.Game.GraphicsDevice.Viewport.Height);
                 Assert.True(Guide.IsTrialMode);
                 h.AssertShows(0x558b2f, 640, 360);
+
+                // Built again, the waves are not added a second time.
+                int levels = h.Get<EnemyWaveController>("waveController").maxLevels;
+                h.Game.ReInitialize();
+                Assert.Equal(levels, h.Get<EnemyWaveController>("waveController").maxLevels);
             }
         }
 
@@ -30,7 +35,10 @@ namespace Flytrap.Tests
         {
             using (GameHarness h = new GameHarness())
             {
-                h.Press(Buttons.A);
+                // A press 1.2 s after the last one taken is taken at once.
+                h.Frames(60);
+                h.Set("m_StartingTime", System.TimeSpan.FromSeconds(0.8));
+                h.Frames(1, Buttons.A);
                 Assert.Equal(GameState.Tutorial1, h.State);
                 h.Press(Buttons.Y);
                 h.Press(Buttons.Y);
