@@ -781,8 +781,9 @@ namespace Flytrap
         /// <summary>
         /// Per-frame update for every enemy type, not only frogs. Each case steps the state machine
         /// for the active animation slot, moves the enemy through getPosition, and then lets the
-        /// base class advance the animation. playerAttackSpace is the player's lane index. Branches
-        /// below compare it either with ClosestAttackSpace or with getPosition.X.
+        /// base class advance the animation. playerAttackSpace is the player's lane index, except
+        /// for the big enemies, which Update hands the plant's centre X. Branches below compare it
+        /// either with ClosestAttackSpace or with getPosition.X.
         /// </summary>
         public void UpdateIdleFrog(float t, float animationSpeed, bool isInhaling, int playerAttackSpace)
         {
