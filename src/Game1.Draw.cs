@@ -203,17 +203,17 @@ namespace Flytrap
                         {
                             case MenuState.Resume:
                                 // Each highlighted menu entry is centered and then shifted left by
-                                // maxWaterSquirts pixels.
-                                spriteBatch.Draw(m_Menu1Lit, new Rectangle((graphics.GraphicsDevice.Viewport.Width / 2) - (m_Menu1Lit.Width / 2) - maxWaterSquirts, (graphics.GraphicsDevice.Viewport.Height / 2) - (m_Menu1Lit.Height / 2), m_Menu1Lit.Width, m_Menu1Lit.Height), Color.White);
+                                // 15 pixels.
+                                spriteBatch.Draw(m_Menu1Lit, new Rectangle((graphics.GraphicsDevice.Viewport.Width / 2) - (m_Menu1Lit.Width / 2) - 15, (graphics.GraphicsDevice.Viewport.Height / 2) - (m_Menu1Lit.Height / 2), m_Menu1Lit.Width, m_Menu1Lit.Height), Color.White);
                                 break;
                             case MenuState.Tutorial:
-                                spriteBatch.Draw(m_Menu2Lit, new Rectangle((graphics.GraphicsDevice.Viewport.Width / 2) - (m_Menu2Lit.Width / 2) - maxWaterSquirts, (graphics.GraphicsDevice.Viewport.Height / 2) - (m_Menu2Lit.Height / 2), m_Menu2Lit.Width, m_Menu2Lit.Height), Color.White);
+                                spriteBatch.Draw(m_Menu2Lit, new Rectangle((graphics.GraphicsDevice.Viewport.Width / 2) - (m_Menu2Lit.Width / 2) - 15, (graphics.GraphicsDevice.Viewport.Height / 2) - (m_Menu2Lit.Height / 2), m_Menu2Lit.Width, m_Menu2Lit.Height), Color.White);
                                 break;
                             case MenuState.Credits:
-                                spriteBatch.Draw(m_Menu3Lit, new Rectangle((graphics.GraphicsDevice.Viewport.Width / 2) - (m_Menu3Lit.Width / 2) - maxWaterSquirts, (graphics.GraphicsDevice.Viewport.Height / 2) - (m_Menu3Lit.Height / 2), m_Menu3Lit.Width, m_Menu3Lit.Height), Color.White);
+                                spriteBatch.Draw(m_Menu3Lit, new Rectangle((graphics.GraphicsDevice.Viewport.Width / 2) - (m_Menu3Lit.Width / 2) - 15, (graphics.GraphicsDevice.Viewport.Height / 2) - (m_Menu3Lit.Height / 2), m_Menu3Lit.Width, m_Menu3Lit.Height), Color.White);
                                 break;
                             case MenuState.Quit:
-                                spriteBatch.Draw(m_Menu4Lit, new Rectangle((graphics.GraphicsDevice.Viewport.Width / 2) - (m_Menu4Lit.Width / 2) - maxWaterSquirts, (graphics.GraphicsDevice.Viewport.Height / 2) - (m_Menu4Lit.Height / 2), m_Menu4Lit.Width, m_Menu4Lit.Height), Color.White);
+                                spriteBatch.Draw(m_Menu4Lit, new Rectangle((graphics.GraphicsDevice.Viewport.Width / 2) - (m_Menu4Lit.Width / 2) - 15, (graphics.GraphicsDevice.Viewport.Height / 2) - (m_Menu4Lit.Height / 2), m_Menu4Lit.Width, m_Menu4Lit.Height), Color.White);
                                 break;
                         }
                         break;
@@ -470,7 +470,7 @@ namespace Flytrap
                             }
                             else
                             {
-                                spriteBatch.Draw(m_FlytrapShadow, new Vector2(rect.X - 13, rect.Y + xLife.height - maxWaterSquirts), new Rectangle(0, 0, m_FlytrapShadow.Width, m_FlytrapShadow.Height), Color.White, 0f, new Vector2(0, 0), .6f, SpriteEffects.None, .999999f);
+                                spriteBatch.Draw(m_FlytrapShadow, new Vector2(rect.X - 13, rect.Y + xLife.height - 15), new Rectangle(0, 0, m_FlytrapShadow.Width, m_FlytrapShadow.Height), Color.White, 0f, new Vector2(0, 0), .6f, SpriteEffects.None, .999999f);
                             }
                         }
                     }
@@ -564,12 +564,11 @@ namespace Flytrap
                 
                 if (m_FlyPowerup.alive == true && m_FlyPowerup.Swallowed == false)
                 {
-                    // The layer depth is flytrapDeltaVelocity; it has to stay within 0..1.
-                    spriteBatch.Draw(m_FlyPowerup.sprite, m_FlyPowerup.getPosition, m_FlyPowerup.animationSet.GetLocation(), Color.White, 0f, new Vector2(0, 0), m_FlyPowerup.Scale, m_FlyPowerup.Orientation, flytrapDeltaVelocity);
+                    spriteBatch.Draw(m_FlyPowerup.sprite, m_FlyPowerup.getPosition, m_FlyPowerup.animationSet.GetLocation(), Color.White, 0f, new Vector2(0, 0), m_FlyPowerup.Scale, m_FlyPowerup.Orientation, .35f);
                 }
                 else if (m_FlyPowerup.alive == true && m_FlyPowerup.Swallowed == true)
                 {
-                    spriteBatch.Draw(m_FlyPowerup.sprite, m_FlyPowerup.getPosition, m_FlyPowerup.animationSet.GetLocation(), Color.White, 0f, new Vector2(0, 0), new Vector2(m_FlyPowerup.Scale - m_FlyPowerup.yScaleMod, m_FlyPowerup.Scale), m_FlyPowerup.Orientation, flytrapDeltaVelocity);
+                    spriteBatch.Draw(m_FlyPowerup.sprite, m_FlyPowerup.getPosition, m_FlyPowerup.animationSet.GetLocation(), Color.White, 0f, new Vector2(0, 0), new Vector2(m_FlyPowerup.Scale - m_FlyPowerup.yScaleMod, m_FlyPowerup.Scale), m_FlyPowerup.Orientation, .35f);
                 }
                 //effects and raindrops
                 spriteBatch.End();

@@ -666,7 +666,7 @@ namespace Flytrap
                 else if (flytrapAvatar.velocity.X < 0)
                 {
                     flytrapAvatar.velocity += new Vector2(flytrapDropOffVelocity, 0.0f);
-                    flytrapAvatar.velocity.X = MathHelper.Clamp(flytrapAvatar.velocity.X, -10, 0.0f);
+                    flytrapAvatar.velocity.X = MathHelper.Clamp(flytrapAvatar.velocity.X, -flytrapMaxVelocity, 0.0f);
                     if (doAttackGrab == true)
                     {
                         flytrapAvatar.animationSet.SetActiveAnimation(8);
@@ -1376,7 +1376,7 @@ namespace Flytrap
                                 Vector2 distanceFromSplash = eStruct.getPosition - flytrapAvatar.GetCenter();
                                 distanceFromSplash.Y = 0;
                                 float splashR = 0.49f * eStruct.getScale;
-                                int hopOffSet = maxWaterSquirts;
+                                int hopOffSet = 15;
              
 
                                 if (eStruct.GetEnemyType == EnemyType.yellowWasp || eStruct.GetEnemyType == EnemyType.greenWasp || eStruct.GetEnemyType == EnemyType.blueWasp)
@@ -1390,7 +1390,7 @@ namespace Flytrap
                                     splashR = 0.3f * eStruct.getScale;
                                 }
                                 // The hit only lands after hopOffset passes the threshold:
-                                // maxWaterSquirts for most enemies and 67 for wasps. The enemy
+                                // 15 for most enemies and 67 for wasps. The enemy
                                 // must also be above the plant's center by at least 5 px and
                                 // within its splash radius horizontally.
                                 if ((!flytrapAvatar.IsDead) && hopOffSet < eStruct.hopOffset &&
@@ -1630,7 +1630,7 @@ namespace Flytrap
                                                     Vector2 tmpVel = particle.velocity;
 
                                                     particle.velocity = new Vector2(randX, randY);
-                                                    particle.lifeTime = maxTestCurvePts;
+                                                    particle.lifeTime = 40;
 
                                                     tmpVel.Y *= (1 + m_ApparentBonus);
 
@@ -1665,7 +1665,7 @@ namespace Flytrap
                                                         float randY = 1f;
                                                         Vector2 tmpVel = particle.velocity;
                                                         particle.velocity = new Vector2(randX, randY);
-                                                        particle.lifeTime = maxTestCurvePts;
+                                                        particle.lifeTime = 40;
 
                                                         tmpVel.Y *= (1 + m_ApparentBonus);
 
@@ -1835,7 +1835,7 @@ namespace Flytrap
                         float speedMod = 5f;
                         if (m_FlyPowerup.Crazy)
                         {
-                            speedMod = flytrapMaxVelocity;
+                            speedMod = 10f;
                         }
                         if (m_FlyPowerup.Orientation == SpriteEffects.FlipHorizontally)
                         {
@@ -1922,8 +1922,8 @@ namespace Flytrap
                 
                         
 
-                // Velocity is capped at -10 leftward and flytrapMaxVelocity rightward.
-                flytrapAvatar.velocity.X = MathHelper.Clamp(flytrapAvatar.velocity.X, -10, flytrapMaxVelocity);
+                // Velocity is capped at flytrapMaxVelocity either way.
+                flytrapAvatar.velocity.X = MathHelper.Clamp(flytrapAvatar.velocity.X, -flytrapMaxVelocity, flytrapMaxVelocity);
 
                 float tempXPos = flytrapAvatar.getPosition.X;
 
@@ -2686,7 +2686,7 @@ namespace Flytrap
                         extraLives[i].PercentFilled = 0f;
                         extraLives[i].UpdateIdle(gameTime.ElapsedGameTime.Milliseconds, 2f);
                     }
-                    m_XtraLifeAnimationSet.Update(gameTime.ElapsedGameTime.Milliseconds, flytrapMaxVelocity);
+                    m_XtraLifeAnimationSet.Update(gameTime.ElapsedGameTime.Milliseconds, 10f);
 
                     
                     if (m_playFont == true)
@@ -2839,9 +2839,9 @@ namespace Flytrap
                         maxTempRequired += 0 * ((playerLives) - 6) + (0) + (0);
                         m_ApparentBonus += 0 * ((playerLives) - 6) + (0) + (0);
                     }
-                    // tempAdditional is 0 here, so the water capacity is 80 particles per emitter.
-                    // addWater grows or shrinks each emitter to match.
-                    short prevMaxWater = (short)(80 * (tempAdditional + 1));
+                    // tempAdditional is 0 here, so the water capacity is MAXWATER (80) particles per
+                    // emitter. addWater grows or shrinks each emitter to match.
+                    short prevMaxWater = (short)(MAXWATER * (tempAdditional + 1));
                     short addWater = (short)(prevMaxWater - WaterEmitter[0].CurrentParticleCount);
 
                     if (addWater < 0)
@@ -2865,23 +2865,23 @@ namespace Flytrap
 
 
                     
-                    float waterDrops = CalculateWaterAmounts(WaterEmitter[0].current, 80, prevMaxWater);
+                    float waterDrops = CalculateWaterAmounts(WaterEmitter[0].current, MAXWATER, prevMaxWater);
                     if (WaterEmitter[0].current == 0)
                     {
                         flytrapAvatar.PercentWater = 100;
                         waterDrops = playerLives;
                     }
-                    else if (WaterEmitter[0].current <= 80)
+                    else if (WaterEmitter[0].current <= MAXWATER)
                     {
                         // The plant's water gauge is the share of 80 not yet used. For example,
                         // current 20 gives 75%.
-                        flytrapAvatar.PercentWater = 100f * (float)((80f - (float)WaterEmitter[0].current) / 80f);
+                        flytrapAvatar.PercentWater = 100f * ((MAXWATER - WaterEmitter[0].current) / (float)MAXWATER);
                         waterDrops = playerLives;
 
                     }
                     else
                     {
-                        waterDrops = ((float)(playerLives * (prevMaxWater - 80f - (WaterEmitter[0].current - 80f))) / (prevMaxWater - 80f));
+                        waterDrops = ((float)(playerLives * (prevMaxWater - MAXWATER - (WaterEmitter[0].current - MAXWATER))) / (prevMaxWater - MAXWATER));
                     }
                     // Fill is given out one whole life per step, left to right. A fraction below 1
                     // goes to the next life, and values within 0.1 of 0 or 1 snap to that end.

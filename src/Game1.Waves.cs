@@ -94,11 +94,9 @@ namespace Flytrap
             // Rows may hold several different nonzero values side by side, so one layer can mix
             // types across lanes.
             enemyWave.AddLayer(new List<int>() { 0, 0, 6, 13, 6, 13, 0, 0, 0 });
-            // maxWaterSquirts is placed into lane cells like the literal numbers around it.
-            // Changing that field therefore changes this layout and every other row that uses it.
-            enemyWave.AddLayer(new List<int>() { maxWaterSquirts, 6, 6, 6, 0, 0, 0, 0, 0 });
+            enemyWave.AddLayer(new List<int>() { 15, 6, 6, 6, 0, 0, 0, 0, 0 });
             enemyWave.AddLayer(new List<int>() { 0, 0, 0, 0, 4, 0, 4, 0, 0 });
-            enemyWave.AddLayer(new List<int>() { maxWaterSquirts, 6, 6, 6, 6, 0, 0, 0, 0 });
+            enemyWave.AddLayer(new List<int>() { 15, 6, 6, 6, 6, 0, 0, 0, 0 });
             enemyWave.AddLayer(new List<int>() { 0, 0, 0, 0, 0, 4, 4, 13, 0 });
             enemyWave.AddLayer(new List<int>() { 0, 0, 0, 1, 4, 1, 4, 0, 0 });
             enemyWave.enemySpeed = 1.2f;
@@ -171,12 +169,10 @@ namespace Flytrap
 
             enemyWave = new EnemyWave();
             enemyWave.AddLayer(new List<int>() { 0, 0, 0, 0, 0, 0, 6, 6, 6 });
-            // This wave uses maxWaterSquirts in three of its six rows, always alongside the value
-            // 6. Resizing that field changes this wave as well as the others that use it.
-            enemyWave.AddLayer(new List<int>() { 0, 0, 0, 0, maxWaterSquirts, 6, 0, 6, 0 });
-            enemyWave.AddLayer(new List<int>() { 0, 6, 6, maxWaterSquirts, 0, 0, 0, 0, 0 });
+            enemyWave.AddLayer(new List<int>() { 0, 0, 0, 0, 15, 6, 0, 6, 0 });
+            enemyWave.AddLayer(new List<int>() { 0, 6, 6, 15, 0, 0, 0, 0, 0 });
             enemyWave.AddLayer(new List<int>() { 0, 0, 0, 0, 0, 6, 6, 6, 0 });
-            enemyWave.AddLayer(new List<int>() { 0, 0, 0, 0, maxWaterSquirts, 0, 6, 6, 0 });
+            enemyWave.AddLayer(new List<int>() { 0, 0, 0, 0, 15, 0, 6, 6, 0 });
             enemyWave.AddLayer(new List<int>() { 0, 0, 6, 0, 6, 0, 6, 0, 0 });
             enemyWave.enemySpeed = 1.0f;
             enemyWave.enemySpawnSpeed = 260f;
@@ -318,14 +314,12 @@ namespace Flytrap
             waveController.AddWave(enemyWave);
 
             enemyWave = new EnemyWave();
-            // Here maxWaterSquirts sits in lane 1 or lane 3, next to 4, 1 and 6, so the field
-            // value is mixed into a multi-type row.
-            enemyWave.AddLayer(new List<int>() { 0, 0, 0, maxWaterSquirts, 4, 1, 6, 0, 0 });
-            enemyWave.AddLayer(new List<int>() { 0, maxWaterSquirts, 4, 1, 6, 0, 0, 0, 0 });
-            enemyWave.AddLayer(new List<int>() { 0, 0, 0, maxWaterSquirts, 1, 4, 6, 0, 0 });
+            enemyWave.AddLayer(new List<int>() { 0, 0, 0, 15, 4, 1, 6, 0, 0 });
+            enemyWave.AddLayer(new List<int>() { 0, 15, 4, 1, 6, 0, 0, 0, 0 });
+            enemyWave.AddLayer(new List<int>() { 0, 0, 0, 15, 1, 4, 6, 0, 0 });
             enemyWave.AddLayer(new List<int>() { 0, 0, 4, 0, 4, 0, 13, 0, 0 });
             enemyWave.AddLayer(new List<int>() { 0, 0, 7, 0, 0, 0, 0, 0, 0 });
-            enemyWave.AddLayer(new List<int>() { 0, 0, 0, maxWaterSquirts, 4, 4, 6, 0, 0 });
+            enemyWave.AddLayer(new List<int>() { 0, 0, 0, 15, 4, 4, 6, 0, 0 });
             enemyWave.AddLayer(new List<int>() { 0, 8, 0, 0, 0, 0, 0, 0, 0 });
             enemyWave.AddLayer(new List<int>() { 0, 0, 13, 1, 4, 1, 0, 0, 0 });
             enemyWave.enemySpeed = 1.3f;
@@ -441,12 +435,12 @@ namespace Flytrap
             // These rows still hold nine entries, the same as the rest.
             enemyWave.AddLayer(new List<int>() { 0, 0, 0, 12, 3, 3, 0, 9, 9, });
             enemyWave.AddLayer(new List<int>() { 0, 0, 0, 0, 0, 0, 9, 9, 9, });
-            enemyWave.AddLayer(new List<int>() { 0, maxWaterSquirts, 6, 6, 6, 0, 9, 0, 0, });
+            enemyWave.AddLayer(new List<int>() { 0, 15, 6, 6, 6, 0, 9, 0, 0, });
             enemyWave.AddLayer(new List<int>() { 0, 6, 6, 6, 0, 0, 0, 0, 0, });
-            enemyWave.AddLayer(new List<int>() { maxWaterSquirts, 6, 0, 0, 9, 9, 0, 0, 0, });
-            enemyWave.AddLayer(new List<int>() { maxWaterSquirts, 6, 0, 3, 9, 0, 0, 3, 3, });
+            enemyWave.AddLayer(new List<int>() { 15, 6, 0, 0, 9, 9, 0, 0, 0, });
+            enemyWave.AddLayer(new List<int>() { 15, 6, 0, 3, 9, 0, 0, 3, 3, });
             enemyWave.AddLayer(new List<int>() { 0, 0, 0, 0, 0, 0, 9, 9, 0, });
-            enemyWave.AddLayer(new List<int>() { 0, maxWaterSquirts, 6, 6, 0, 9, 0, 0, 0, });
+            enemyWave.AddLayer(new List<int>() { 0, 15, 6, 6, 0, 9, 0, 0, 0, });
             enemyWave.enemySpeed = 1.3f;
             enemyWave.enemySpawnSpeed = 280f;
             waveController.AddWave(enemyWave);
