@@ -914,7 +914,7 @@ namespace Flytrap
                                 }
                                 if (m_NumCRAZY > 1)
                                 {
-                                    velocity.Y *= 1.2f; ;
+                                    velocity.Y *= 1.2f;
                                 }
                             }
 
@@ -922,7 +922,7 @@ namespace Flytrap
                             // Example: scale 0.5 multiplies by 2.
                             velocity *= new Vector2(scale * 4, scale * 4);
                             getPosition += velocity;
-                            position.Y = MathHelper.Clamp(position.Y, (float)minY, 900f);
+                            position.Y = MathHelper.Clamp(position.Y, minY, 900f);
                             // Reaching the bottom recycles the enemy to the top of its current
                             // lane, clearing the attack flags and restarting the animation.
                             if (GetCenter().Y >= m_Screen.Height)
@@ -948,7 +948,7 @@ namespace Flytrap
                             velocity.Y = collisionVector.Y;
                             velocity.Y = MathHelper.Clamp(velocity.Y, -10, 0);
                             getPosition += velocity;
-                            position.Y = MathHelper.Clamp(position.Y, (float)minY, 900f);
+                            position.Y = MathHelper.Clamp(position.Y, minY, 900f);
                             base.UpdateIdle(t, animationSpeed);
                             // numLoops reaching 1 marks the end of the stun. It is reset to 0 so
                             // the next stun is detected, and the stun then raises the aggression
@@ -967,9 +967,8 @@ namespace Flytrap
                             // the player inhales, with Y held between minY and 800.
                             drawLayer = 0.35f;
                             getPosition += inhaleVector;
-                            position.Y = MathHelper.Clamp(position.Y, (float)minY, 800f);
+                            position.Y = MathHelper.Clamp(position.Y, minY, 800f);
                             base.UpdateIdle(t, animationSpeed);
-                            KeyboardState tempKeyboard = Keyboard.GetState();
                             // Releasing the inhale drops the enemy back into the stun and snaps X
                             // onto its lane's left-edge spot.
                             if (!isInhaling)
@@ -1098,7 +1097,7 @@ namespace Flytrap
                         drawLayer = 1f;
                         velocity = new Vector2(0, 2.8f);
                         getPosition += velocity;
-                        position.Y = MathHelper.Clamp(position.Y, (float)minY, 900f);
+                        position.Y = MathHelper.Clamp(position.Y, minY, 900f);
                         maskedWindow.Height -= 4;
                     }
                     break;
@@ -1187,7 +1186,7 @@ namespace Flytrap
                             hopOffset = MathHelper.Clamp(hopOffset, 0, 200f);
                             collisionVector.Y = 0;
                             getPosition += velocity;
-                            position.Y = MathHelper.Clamp(position.Y, (float)minY, 900f);
+                            position.Y = MathHelper.Clamp(position.Y, minY, 900f);
                             // blueFrog and greenFrog recycle 30 px before the bottom edge, and
                             // also reset the hop to 0.
                             if (GetCenter().Y >= m_Screen.Height - 30)
@@ -1213,7 +1212,7 @@ namespace Flytrap
                             velocity.Y = collisionVector.Y;
                             velocity.Y = MathHelper.Clamp(velocity.Y, -10, 0);
                             getPosition += velocity;
-                            position.Y = MathHelper.Clamp(position.Y, (float)minY, 900f);
+                            position.Y = MathHelper.Clamp(position.Y, minY, 900f);
                             base.UpdateIdle(t, animationSpeed);
                             if (animationSet.animationArray[1].numLoops == 1)
                             {
@@ -1227,9 +1226,8 @@ namespace Flytrap
                         {
                             drawLayer = 0.35f;
                             getPosition += inhaleVector;
-                            position.Y = MathHelper.Clamp(position.Y, (float)minY, 800f);
+                            position.Y = MathHelper.Clamp(position.Y, minY, 800f);
                             base.UpdateIdle(t, animationSpeed);
-                            KeyboardState tempKeyboard = Keyboard.GetState();
                             if (!isInhaling)
                             {
                                 collisionVector = new Vector2(0, 0);
@@ -1338,7 +1336,7 @@ namespace Flytrap
                         drawLayer = 1f;
                         velocity = new Vector2(0, 2.8f);
                         getPosition += velocity;
-                        position.Y = MathHelper.Clamp(position.Y, (float)minY, 900f);
+                        position.Y = MathHelper.Clamp(position.Y, minY, 900f);
                         maskedWindow.Height -= 4;
                     }
                     break;
@@ -1436,7 +1434,7 @@ namespace Flytrap
                             hopOffset = MathHelper.Clamp(hopOffset, 0f, 200);
                             collisionVector.Y = 0;
                             getPosition += velocity;
-                            position.Y = MathHelper.Clamp(position.Y, (float)minY, 900f);
+                            position.Y = MathHelper.Clamp(position.Y, minY, 900f);
                             if (GetCenter().Y >= m_Screen.Height - 30)
                             {
                                 getPosition = new Vector2((this.ClosestAttackSpace * m_Screen.Width) / 20, minY);
@@ -1458,7 +1456,7 @@ namespace Flytrap
                             velocity.Y = collisionVector.Y;
                             velocity.Y = MathHelper.Clamp(velocity.Y, -10, 0);
                             getPosition += velocity;
-                            position.Y = MathHelper.Clamp(position.Y, (float)minY, 900f);
+                            position.Y = MathHelper.Clamp(position.Y, minY, 900f);
                             base.UpdateIdle(t, animationSpeed);
                             if (animationSet.animationArray[1].numLoops == 1)
                             {
@@ -1472,9 +1470,8 @@ namespace Flytrap
                         {
                             drawLayer = 0.35f;
                             getPosition += inhaleVector;
-                            position.Y = MathHelper.Clamp(position.Y, (float)minY, 800f);
+                            position.Y = MathHelper.Clamp(position.Y, minY, 800f);
                             base.UpdateIdle(t, animationSpeed);
-                            KeyboardState tempKeyboard = Keyboard.GetState();
                             if (!isInhaling)
                             {
                                 collisionVector = new Vector2(0, 0);
@@ -1585,7 +1582,7 @@ namespace Flytrap
                         drawLayer = 1f;
                         velocity = new Vector2(0, 2.8f);
                         getPosition += velocity;
-                        position.Y = MathHelper.Clamp(position.Y, (float)minY, 900f);
+                        position.Y = MathHelper.Clamp(position.Y, minY, 900f);
                         maskedWindow.Height -= 4;
                     }
                     break;
@@ -1696,7 +1693,7 @@ namespace Flytrap
                                 velocity.Y *= 1.2f;
                             }
                             getPosition += velocity;
-                            position.Y = MathHelper.Clamp(position.Y, (float)minY, 900f);
+                            position.Y = MathHelper.Clamp(position.Y, minY, 900f);
                             if (GetCenter().Y >= m_Screen.Height)
                             {
                                 getPosition = new Vector2((this.ClosestAttackSpace * m_Screen.Width) / 20, minY);
@@ -1717,7 +1714,7 @@ namespace Flytrap
                             velocity.Y = collisionVector.Y;
                             velocity.Y = MathHelper.Clamp(velocity.Y, -10, 0);
                             getPosition += velocity;
-                            position.Y = MathHelper.Clamp(position.Y, (float)minY, 900f);
+                            position.Y = MathHelper.Clamp(position.Y, minY, 900f);
                             base.UpdateIdle(t, animationSpeed);
                             if (animationSet.animationArray[1].numLoops == 1)
                             {
@@ -1731,9 +1728,8 @@ namespace Flytrap
                         {
                             drawLayer = 0.35f;
                             getPosition += inhaleVector;
-                            position.Y = MathHelper.Clamp(position.Y, (float)minY, 800f);
+                            position.Y = MathHelper.Clamp(position.Y, minY, 800f);
                             base.UpdateIdle(t, animationSpeed);
-                            KeyboardState tempKeyboard = Keyboard.GetState();
                             if (!isInhaling)
                             {
                                 collisionVector = new Vector2(0, 0);
@@ -1814,7 +1810,7 @@ namespace Flytrap
                         drawLayer = 1f;
                         velocity = new Vector2(0, 2.8f);
                         getPosition += velocity;
-                        position.Y = MathHelper.Clamp(position.Y, (float)minY, 900f);
+                        position.Y = MathHelper.Clamp(position.Y, minY, 900f);
                         maskedWindow.Height -= 4;
                     }
                     break;
@@ -1884,7 +1880,7 @@ namespace Flytrap
                                 velocity.Y *= 1.2f;
                             }
                             getPosition += velocity;
-                            position.Y = MathHelper.Clamp(position.Y, (float)minY, 900f);
+                            position.Y = MathHelper.Clamp(position.Y, minY, 900f);
                             if (GetCenter().Y >= m_Screen.Height)
                             {
                                 getPosition = new Vector2((this.ClosestAttackSpace * m_Screen.Width) / 20, minY);
@@ -1905,7 +1901,7 @@ namespace Flytrap
                             velocity.Y = collisionVector.Y;
                             velocity.Y = MathHelper.Clamp(velocity.Y, -10, 0);
                             getPosition += velocity;
-                            position.Y = MathHelper.Clamp(position.Y, (float)minY, 900f);
+                            position.Y = MathHelper.Clamp(position.Y, minY, 900f);
                             base.UpdateIdle(t, animationSpeed);
                             if (animationSet.animationArray[1].numLoops == 1)
                             {
@@ -1920,9 +1916,8 @@ namespace Flytrap
                         {
                             drawLayer = 0.35f;
                             getPosition += inhaleVector;
-                            position.Y = MathHelper.Clamp(position.Y, (float)minY, 800f);
+                            position.Y = MathHelper.Clamp(position.Y, minY, 800f);
                             base.UpdateIdle(t, animationSpeed);
-                            KeyboardState tempKeyboard = Keyboard.GetState();
                             if (!isInhaling)
                             {
                                 collisionVector = new Vector2(0, 0);
@@ -1997,7 +1992,7 @@ namespace Flytrap
                         drawLayer = 1f;
                         velocity = new Vector2(0, 2.8f);
                         getPosition += velocity;
-                        position.Y = MathHelper.Clamp(position.Y, (float)minY, 900f);
+                        position.Y = MathHelper.Clamp(position.Y, minY, 900f);
                         maskedWindow.Height -= 4;
                     }
                     break;
@@ -2065,7 +2060,7 @@ namespace Flytrap
                                 velocity.Y *= 1.7f;
                             }
                             getPosition += velocity;
-                            position.Y = MathHelper.Clamp(position.Y, (float)minY, 900f);
+                            position.Y = MathHelper.Clamp(position.Y, minY, 900f);
                             if (GetCenter().Y >= m_Screen.Height)
                             {
                                 getPosition = new Vector2((this.ClosestAttackSpace * m_Screen.Width) / 20, minY);
@@ -2086,7 +2081,7 @@ namespace Flytrap
                             velocity.Y = collisionVector.Y;
                             velocity.Y = MathHelper.Clamp(velocity.Y, -10, 0);
                             getPosition += velocity;
-                            position.Y = MathHelper.Clamp(position.Y, (float)minY, 900f);
+                            position.Y = MathHelper.Clamp(position.Y, minY, 900f);
                             base.UpdateIdle(t, animationSpeed);
                             if (animationSet.animationArray[1].numLoops == 1)
                             {
@@ -2100,9 +2095,8 @@ namespace Flytrap
                         {
                             drawLayer = 0.35f;
                             getPosition += inhaleVector;
-                            position.Y = MathHelper.Clamp(position.Y, (float)minY, 800f);
+                            position.Y = MathHelper.Clamp(position.Y, minY, 800f);
                             base.UpdateIdle(t, animationSpeed);
-                            KeyboardState tempKeyboard = Keyboard.GetState();
                             if (!isInhaling)
                             {
                                 collisionVector = new Vector2(0, 0);
@@ -2177,7 +2171,7 @@ namespace Flytrap
                         drawLayer = 1f;
                         velocity = new Vector2(0, 2.8f);
                         getPosition += velocity;
-                        position.Y = MathHelper.Clamp(position.Y, (float)minY, 900f);
+                        position.Y = MathHelper.Clamp(position.Y, minY, 900f);
                         maskedWindow.Height -= 4;
                     }
                     break;
@@ -2293,7 +2287,7 @@ namespace Flytrap
                             }
                             collisionVector.Y = 0;
                             getPosition += velocity;
-                            position.Y = MathHelper.Clamp(position.Y, (float)minY, 900f);
+                            position.Y = MathHelper.Clamp(position.Y, minY, 900f);
                             if (GetCenter().Y >= m_Screen.Height)
                             {
                                 getPosition = new Vector2((this.ClosestAttackSpace * m_Screen.Width) / 20, minY);
@@ -2380,7 +2374,7 @@ namespace Flytrap
 
                             velocity.Y = MathHelper.Clamp(velocity.Y, -10, 0);
                             getPosition += velocity;
-                            position.Y = MathHelper.Clamp(position.Y, (float)minY, 900f);
+                            position.Y = MathHelper.Clamp(position.Y, minY, 900f);
                             base.UpdateIdle(t, animationSpeed);
                             if (animationSet.animationArray[1].numLoops == 1)
                             {
@@ -2397,7 +2391,6 @@ namespace Flytrap
                             // Caterpillars use a fixed top limit of 150 here instead of minY.
                             position.Y = MathHelper.Clamp(position.Y, 150f, 800f);
                             base.UpdateIdle(t, animationSpeed);
-                            KeyboardState tempKeyboard = Keyboard.GetState();
                             if (!isInhaling)
                             {
                                 collisionVector = new Vector2(0, 0);
@@ -2499,7 +2492,7 @@ namespace Flytrap
                         drawLayer = 1f;
                         velocity = new Vector2(0, 2.8f);
                         getPosition += velocity;
-                        position.Y = MathHelper.Clamp(position.Y, (float)minY, 900f);
+                        position.Y = MathHelper.Clamp(position.Y, minY, 900f);
                         maskedWindow.Height -= 4;
                     }
                     break;
@@ -2575,7 +2568,7 @@ namespace Flytrap
                             }
                             collisionVector.Y = 0;
                             getPosition += velocity;
-                            position.Y = MathHelper.Clamp(position.Y, (float)minY, 900f);
+                            position.Y = MathHelper.Clamp(position.Y, minY, 900f);
                             if (GetCenter().Y >= m_Screen.Height)
                             {
                                 getPosition = new Vector2((this.ClosestAttackSpace * m_Screen.Width) / 20, minY);
@@ -2651,7 +2644,7 @@ namespace Flytrap
 
                             velocity.Y = MathHelper.Clamp(velocity.Y, -10, 0);
                             getPosition += velocity;
-                            position.Y = MathHelper.Clamp(position.Y, (float)minY, 900f);
+                            position.Y = MathHelper.Clamp(position.Y, minY, 900f);
                             base.UpdateIdle(t, animationSpeed);
                             if (animationSet.animationArray[1].numLoops == 1)
                             {
@@ -2667,7 +2660,6 @@ namespace Flytrap
                             getPosition += inhaleVector;
                             position.Y = MathHelper.Clamp(position.Y, 150f, 800f);
                             base.UpdateIdle(t, animationSpeed);
-                            KeyboardState tempKeyboard = Keyboard.GetState();
                             if (!isInhaling)
                             {
                                 collisionVector = new Vector2(0, 0);
@@ -2760,7 +2752,7 @@ namespace Flytrap
                         drawLayer = 1f;
                         velocity = new Vector2(0, 2.8f);
                         getPosition += velocity;
-                        position.Y = MathHelper.Clamp(position.Y, (float)minY, 900f);
+                        position.Y = MathHelper.Clamp(position.Y, minY, 900f);
                         maskedWindow.Height -= 4;
                     }
                     break;
@@ -2838,7 +2830,7 @@ namespace Flytrap
                             }
                             collisionVector.Y = 0;
                             getPosition += velocity;
-                            position.Y = MathHelper.Clamp(position.Y, (float)minY, 900f);
+                            position.Y = MathHelper.Clamp(position.Y, minY, 900f);
                             if (GetCenter().Y >= m_Screen.Height)
                             {
                                 getPosition = new Vector2((this.ClosestAttackSpace * m_Screen.Width) / 20, minY);
@@ -2911,7 +2903,7 @@ namespace Flytrap
 
                             velocity.Y = MathHelper.Clamp(velocity.Y, -10, 0);
                             getPosition += velocity;
-                            position.Y = MathHelper.Clamp(position.Y, (float)minY, 900f);
+                            position.Y = MathHelper.Clamp(position.Y, minY, 900f);
                             base.UpdateIdle(t, animationSpeed);
                             if (animationSet.animationArray[1].numLoops == 1)
                             {
@@ -2928,7 +2920,6 @@ namespace Flytrap
                             getPosition += inhaleVector;
                             position.Y = MathHelper.Clamp(position.Y, 150f, 800f);
                             base.UpdateIdle(t, animationSpeed);
-                            KeyboardState tempKeyboard = Keyboard.GetState();
                             if (!isInhaling)
                             {
                                 collisionVector = new Vector2(0, 0);
@@ -3022,7 +3013,7 @@ namespace Flytrap
                         drawLayer = 1f;
                         velocity = new Vector2(0, 2.8f);
                         getPosition += velocity;
-                        position.Y = MathHelper.Clamp(position.Y, (float)minY, 900f);
+                        position.Y = MathHelper.Clamp(position.Y, minY, 900f);
                         maskedWindow.Height -= 4;
                     }
                     break;
@@ -3120,19 +3111,19 @@ namespace Flytrap
                     // 3040 ms.
                     if (IsWasp())
                     {
-                        ResetDelaySplash((1200 + m_StunVariance));
+                        ResetDelaySplash(1200 + m_StunVariance);
                     }
                     else if (IsCatapillar())
                     {
-                        ResetDelaySplash((3000 + m_StunVariance));
+                        ResetDelaySplash(3000 + m_StunVariance);
                     }
                     else if (IsFrog() && IsBig())
                     {
-                        ResetDelaySplash((1800 + m_StunVariance));
+                        ResetDelaySplash(1800 + m_StunVariance);
                     }
                     else if (IsFrog())
                     {
-                        ResetDelaySplash((2800 + m_StunVariance));
+                        ResetDelaySplash(2800 + m_StunVariance);
                     }
                     // Returning to approach clears all per-stun flags, so the next stun starts
                     // fresh.

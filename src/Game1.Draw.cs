@@ -138,9 +138,9 @@ namespace Flytrap
                             // Both spirals rotate by m_SpiralRadians about their centers. The
                             // second uses a depth of .99, against 1 for the first, so the two are
                             // layered apart.
-                            spriteBatch.Draw(m_SpiralTextures[7], new Vector2(graphics.GraphicsDevice.Viewport.Width / 2, (graphics.GraphicsDevice.Viewport.Height / 2)), new Rectangle(0, 0, m_SpiralTextures[7].Width, m_SpiralTextures[7].Height), additiveTimOfDayColor, (float)m_SpiralRadians, new Vector2(m_SpiralTextures[7].Width / 2, m_SpiralTextures[7].Height / 2), 1.0f, SpriteEffects.None, 1);
+                            spriteBatch.Draw(m_SpiralTextures[7], new Vector2(graphics.GraphicsDevice.Viewport.Width / 2, (graphics.GraphicsDevice.Viewport.Height / 2)), new Rectangle(0, 0, m_SpiralTextures[7].Width, m_SpiralTextures[7].Height), additiveTimOfDayColor, m_SpiralRadians, new Vector2(m_SpiralTextures[7].Width / 2, m_SpiralTextures[7].Height / 2), 1.0f, SpriteEffects.None, 1);
 
-                            spriteBatch.Draw(m_SpiralTextures[6], new Vector2(graphics.GraphicsDevice.Viewport.Width / 2, (graphics.GraphicsDevice.Viewport.Height / 2)), new Rectangle(0, 0, m_SpiralTextures[7].Width, m_SpiralTextures[7].Height), additiveTimOfDayColor2, (float)m_SpiralRadians, new Vector2(m_SpiralTextures[7].Width / 2, m_SpiralTextures[7].Height / 2), 1.0f, SpriteEffects.None, .99f);
+                            spriteBatch.Draw(m_SpiralTextures[6], new Vector2(graphics.GraphicsDevice.Viewport.Width / 2, (graphics.GraphicsDevice.Viewport.Height / 2)), new Rectangle(0, 0, m_SpiralTextures[7].Width, m_SpiralTextures[7].Height), additiveTimOfDayColor2, m_SpiralRadians, new Vector2(m_SpiralTextures[7].Width / 2, m_SpiralTextures[7].Height / 2), 1.0f, SpriteEffects.None, .99f);
 
                             spriteBatch.Draw(m_DayCompleteTexts[6], new Vector2(graphics.GraphicsDevice.Viewport.Width / 2, graphics.GraphicsDevice.Viewport.Height / 10 * 1.5f),
                             new Rectangle(0, 0, m_DayCompleteTexts[6].Width, m_DayCompleteTexts[6].Height), m_FontColorBack, 0, new Vector2(m_DayCompleteTexts[6].Width / 2, m_DayCompleteTexts[6].Height / 2), 1.0f, SpriteEffects.None, 1);
@@ -370,7 +370,7 @@ namespace Flytrap
                 {
                     newFlytrapSprite = FlytrapAvatar.sprite4;
                     oldFlytrapSprite = FlytrapAvatar.sprite;
-                    trapFadeColor.A = (byte)((float)255 * (1 - (((float)FlytrapAvatar.PercentWater) / 99f)));
+                    trapFadeColor.A = (byte)(255f * (1 - (FlytrapAvatar.PercentWater / 99f)));
                 }
 
                 // Only the X and Y of this rectangle are used; the 212 by 165 size is not used.

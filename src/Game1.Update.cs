@@ -972,7 +972,7 @@ namespace Flytrap
 
                     if (eStruct.IsWasp())
                     {
-                        distanceFromFlytrap = (flytrapAvatar.GetCenter() - new Vector2(eStruct.GetStingerPoint().X, eStruct.GetStingerPoint().Y));
+                        distanceFromFlytrap = (flytrapAvatar.GetCenter() - eStruct.GetStingerPoint());
                     }
                     else if (eStruct.IsCatapillar())
                     {
@@ -1058,48 +1058,48 @@ namespace Flytrap
                                                     // The chosen target space leads the plant's motion
                                                     // by one space, so the attacker lands where the
                                                     // plant is heading.
-                                                    distanceFromFlytrap.X = eStruct.getPosition.X - (float)(((float)flytrapAvatar.ClosestAttackSpace / 20f) * (float)GraphicsDevice.Viewport.Width);
+                                                    distanceFromFlytrap.X = eStruct.getPosition.X - (flytrapAvatar.ClosestAttackSpace / 20f) * GraphicsDevice.Viewport.Width;
                                                     eStruct.TargetAttackSpot = flytrapAvatar.ClosestAttackSpace;
                                                 }
                                             }
                                             else if (flytrapAvatar.velocity.X > 0 && flytrapAvatar.ClosestAttackSpace == eStruct.ClosestAttackSpace)
                                             {
-                                                distanceFromFlytrap.X = eStruct.getPosition.X - (float)(((float)(eStruct.ClosestAttackSpace + 1) / 20f) * (float)GraphicsDevice.Viewport.Width);
+                                                distanceFromFlytrap.X = eStruct.getPosition.X - ((eStruct.ClosestAttackSpace + 1) / 20f) * GraphicsDevice.Viewport.Width;
                                                 eStruct.TargetAttackSpot = flytrapAvatar.ClosestAttackSpace + 1;
                                             }
                                             else if (flytrapAvatar.velocity.X < 0 && flytrapAvatar.ClosestAttackSpace == eStruct.ClosestAttackSpace + 1)
                                             {
-                                                distanceFromFlytrap.X = eStruct.getPosition.X - (float)(((float)(eStruct.ClosestAttackSpace) / 20f) * (float)GraphicsDevice.Viewport.Width);
+                                                distanceFromFlytrap.X = eStruct.getPosition.X - (eStruct.ClosestAttackSpace / 20f) * GraphicsDevice.Viewport.Width;
                                                 eStruct.TargetAttackSpot = flytrapAvatar.ClosestAttackSpace - 1;
                                             }
                                             else if (flytrapAvatar.velocity.X < 0 && flytrapAvatar.ClosestAttackSpace == eStruct.ClosestAttackSpace)
                                             {
-                                                distanceFromFlytrap.X = eStruct.getPosition.X - (float)(((float)(eStruct.ClosestAttackSpace - 1) / 20f) * (float)GraphicsDevice.Viewport.Width);
+                                                distanceFromFlytrap.X = eStruct.getPosition.X - ((eStruct.ClosestAttackSpace - 1) / 20f) * GraphicsDevice.Viewport.Width;
                                                 eStruct.TargetAttackSpot = flytrapAvatar.ClosestAttackSpace - 1;
                                             }
                                             else if (flytrapAvatar.velocity.X > 0 && flytrapAvatar.ClosestAttackSpace == eStruct.ClosestAttackSpace - 1)
                                             {
-                                                distanceFromFlytrap.X = eStruct.getPosition.X - (float)(((float)(eStruct.ClosestAttackSpace) / 20f) * (float)GraphicsDevice.Viewport.Width);
+                                                distanceFromFlytrap.X = eStruct.getPosition.X - (eStruct.ClosestAttackSpace / 20f) * GraphicsDevice.Viewport.Width;
                                                 eStruct.TargetAttackSpot = flytrapAvatar.ClosestAttackSpace + 1;
                                             }
                                             else if (flytrapAvatar.velocity.X > 0 && flytrapAvatar.ClosestAttackSpace == eStruct.ClosestAttackSpace - 2)
                                             {
-                                                distanceFromFlytrap.X = eStruct.getPosition.X - (float)(((float)(eStruct.ClosestAttackSpace - 1) / 20f) * (float)GraphicsDevice.Viewport.Width);
+                                                distanceFromFlytrap.X = eStruct.getPosition.X - ((eStruct.ClosestAttackSpace - 1) / 20f) * GraphicsDevice.Viewport.Width;
                                                 eStruct.TargetAttackSpot = flytrapAvatar.ClosestAttackSpace + 1;
                                             }
                                             else if (flytrapAvatar.velocity.X < 0 && flytrapAvatar.ClosestAttackSpace == eStruct.ClosestAttackSpace - 1)
                                             {
-                                                distanceFromFlytrap.X = eStruct.getPosition.X - (float)(((float)(eStruct.ClosestAttackSpace - 2) / 20f) * (float)GraphicsDevice.Viewport.Width);
+                                                distanceFromFlytrap.X = eStruct.getPosition.X - ((eStruct.ClosestAttackSpace - 2) / 20f) * GraphicsDevice.Viewport.Width;
                                                 eStruct.TargetAttackSpot = flytrapAvatar.ClosestAttackSpace - 1;
                                             }
                                             else if (flytrapAvatar.velocity.X > 0 && flytrapAvatar.ClosestAttackSpace == eStruct.ClosestAttackSpace + 1)
                                             {
-                                                distanceFromFlytrap.X = eStruct.getPosition.X - (float)(((float)(eStruct.ClosestAttackSpace + 2) / 20f) * (float)GraphicsDevice.Viewport.Width);
+                                                distanceFromFlytrap.X = eStruct.getPosition.X - ((eStruct.ClosestAttackSpace + 2) / 20f) * GraphicsDevice.Viewport.Width;
                                                 eStruct.TargetAttackSpot = flytrapAvatar.ClosestAttackSpace + 1;
                                             }
                                             else if (flytrapAvatar.velocity.X < 0 && flytrapAvatar.ClosestAttackSpace == eStruct.ClosestAttackSpace + 2)
                                             {
-                                                distanceFromFlytrap.X = eStruct.getPosition.X - (float)(((float)(eStruct.ClosestAttackSpace + 1) / 20f) * (float)GraphicsDevice.Viewport.Width);
+                                                distanceFromFlytrap.X = eStruct.getPosition.X - ((eStruct.ClosestAttackSpace + 1) / 20f) * GraphicsDevice.Viewport.Width;
                                                 eStruct.TargetAttackSpot = flytrapAvatar.ClosestAttackSpace - 1;
                                             }
                                        
@@ -1200,7 +1200,7 @@ namespace Flytrap
                         {
                             if (eStruct.ClosestAttackSpace == closestLife.ClosestAttackSpace)
                             {
-                                distanceFromFlytrapAbs.X = (float)(((float)(closestLife.ClosestAttackSpace) / 20f) * (float)GraphicsDevice.Viewport.Width) - eStruct.getPosition.X;
+                                distanceFromFlytrapAbs.X = (closestLife.ClosestAttackSpace / 20f) * GraphicsDevice.Viewport.Width - eStruct.getPosition.X;
                                 eStruct.TargetAttackSpot = closestLife.ClosestAttackSpace;
                                 eStruct.isAttacking = true;
                                 eStruct.doOnce_Attack = true;
@@ -1219,7 +1219,7 @@ namespace Flytrap
                         {
                             if (eStruct.ClosestAttackSpace == closestLife.ClosestAttackSpace)
                             {
-                                distanceFromFlytrapAbs.X = (float)(((float)(closestLife.ClosestAttackSpace) / 20f) * (float)GraphicsDevice.Viewport.Width) - eStruct.getPosition.X;
+                                distanceFromFlytrapAbs.X = (closestLife.ClosestAttackSpace / 20f) * GraphicsDevice.Viewport.Width - eStruct.getPosition.X;
                                 eStruct.TargetAttackSpot = closestLife.ClosestAttackSpace;
                                 eStruct.isAttacking = true;
                                 eStruct.doOnce_Attack = true;
@@ -1298,7 +1298,7 @@ namespace Flytrap
                                 || flytrapAvatar.ClosestAttackSpace + 1 == eStruct.ClosestAttackSpace
                                 || flytrapAvatar.ClosestAttackSpace - 1 == eStruct.ClosestAttackSpace)
                                 {
-                                    distanceFromEnemy.X = eStruct.getPosition.X - (float)(((float)flytrapAvatar.ClosestAttackSpace / 20f) * (float)GraphicsDevice.Viewport.Width);
+                                    distanceFromEnemy.X = eStruct.getPosition.X - (flytrapAvatar.ClosestAttackSpace / 20f) * GraphicsDevice.Viewport.Width;
                                     eStruct.TargetAttackSpot = flytrapAvatar.ClosestAttackSpace;
                                     distanceFromEnemy.X *= -1;
                                     eStruct.inhaleVector.X = distanceFromEnemy.X / 20f;
@@ -1306,56 +1306,56 @@ namespace Flytrap
                             }
                             else if (flytrapAvatar.velocity.X > 0 && flytrapAvatar.ClosestAttackSpace == eStruct.ClosestAttackSpace)
                             {
-                                distanceFromEnemy.X = eStruct.getPosition.X - (float)(((float)(eStruct.ClosestAttackSpace + 1) / 20f) * (float)GraphicsDevice.Viewport.Width);
+                                distanceFromEnemy.X = eStruct.getPosition.X - ((eStruct.ClosestAttackSpace + 1) / 20f) * GraphicsDevice.Viewport.Width;
                                 eStruct.TargetAttackSpot = flytrapAvatar.ClosestAttackSpace + 1;
                                 distanceFromEnemy.X *= -1;
                                 eStruct.inhaleVector.X = distanceFromEnemy.X / 20f;
                             }
                             else if (flytrapAvatar.velocity.X < 0 && flytrapAvatar.ClosestAttackSpace == eStruct.ClosestAttackSpace + 1)
                             {
-                                distanceFromEnemy.X = eStruct.getPosition.X - (float)(((float)(eStruct.ClosestAttackSpace) / 20f) * (float)GraphicsDevice.Viewport.Width);
+                                distanceFromEnemy.X = eStruct.getPosition.X - (eStruct.ClosestAttackSpace / 20f) * GraphicsDevice.Viewport.Width;
                                 eStruct.TargetAttackSpot = flytrapAvatar.ClosestAttackSpace - 1;
                                 distanceFromEnemy.X *= -1;
                                 eStruct.inhaleVector.X = distanceFromEnemy.X / 20f;
                             }
                             else if (flytrapAvatar.velocity.X < 0 && flytrapAvatar.ClosestAttackSpace == eStruct.ClosestAttackSpace)
                             {
-                                distanceFromEnemy.X = eStruct.getPosition.X - (float)(((float)(eStruct.ClosestAttackSpace - 1) / 20f) * (float)GraphicsDevice.Viewport.Width);
+                                distanceFromEnemy.X = eStruct.getPosition.X - ((eStruct.ClosestAttackSpace - 1) / 20f) * GraphicsDevice.Viewport.Width;
                                 eStruct.TargetAttackSpot = flytrapAvatar.ClosestAttackSpace - 1;
                                 distanceFromEnemy.X *= -1;
                                 eStruct.inhaleVector.X = distanceFromEnemy.X / 20f;
                             }
                             else if (flytrapAvatar.velocity.X > 0 && flytrapAvatar.ClosestAttackSpace == eStruct.ClosestAttackSpace - 1)
                             {
-                                distanceFromEnemy.X = eStruct.getPosition.X - (float)(((float)(eStruct.ClosestAttackSpace) / 20f) * (float)GraphicsDevice.Viewport.Width);
+                                distanceFromEnemy.X = eStruct.getPosition.X - (eStruct.ClosestAttackSpace / 20f) * GraphicsDevice.Viewport.Width;
                                 eStruct.TargetAttackSpot = flytrapAvatar.ClosestAttackSpace + 1;
                                 distanceFromEnemy.X *= -1;
                                 eStruct.inhaleVector.X = distanceFromEnemy.X / 20f;
                             }
                             else if (flytrapAvatar.velocity.X > 0 && flytrapAvatar.ClosestAttackSpace == eStruct.ClosestAttackSpace - 2)
                             {
-                                distanceFromEnemy.X = eStruct.getPosition.X - (float)(((float)(eStruct.ClosestAttackSpace - 1) / 20f) * (float)GraphicsDevice.Viewport.Width);
+                                distanceFromEnemy.X = eStruct.getPosition.X - ((eStruct.ClosestAttackSpace - 1) / 20f) * GraphicsDevice.Viewport.Width;
                                 eStruct.TargetAttackSpot = flytrapAvatar.ClosestAttackSpace + 1;
                                 distanceFromEnemy.X *= -1;
                                 eStruct.inhaleVector.X = distanceFromEnemy.X / 20f;
                             }
                             else if (flytrapAvatar.velocity.X < 0 && flytrapAvatar.ClosestAttackSpace == eStruct.ClosestAttackSpace - 1)
                             {
-                                distanceFromEnemy.X = eStruct.getPosition.X - (float)(((float)(eStruct.ClosestAttackSpace - 2) / 20f) * (float)GraphicsDevice.Viewport.Width);
+                                distanceFromEnemy.X = eStruct.getPosition.X - ((eStruct.ClosestAttackSpace - 2) / 20f) * GraphicsDevice.Viewport.Width;
                                 eStruct.TargetAttackSpot = flytrapAvatar.ClosestAttackSpace - 1;
                                 distanceFromEnemy.X *= -1;
                                 eStruct.inhaleVector.X = distanceFromEnemy.X / 20f;
                             }
                             else if (flytrapAvatar.velocity.X > 0 && flytrapAvatar.ClosestAttackSpace == eStruct.ClosestAttackSpace + 1)
                             {
-                                distanceFromEnemy.X = eStruct.getPosition.X - (float)(((float)(eStruct.ClosestAttackSpace + 2) / 20f) * (float)GraphicsDevice.Viewport.Width);
+                                distanceFromEnemy.X = eStruct.getPosition.X - ((eStruct.ClosestAttackSpace + 2) / 20f) * GraphicsDevice.Viewport.Width;
                                 eStruct.TargetAttackSpot = flytrapAvatar.ClosestAttackSpace + 1;
                                 distanceFromEnemy.X *= -1;
                                 eStruct.inhaleVector.X = distanceFromEnemy.X / 20f;
                             }
                             else if (flytrapAvatar.velocity.X < 0 && flytrapAvatar.ClosestAttackSpace == eStruct.ClosestAttackSpace + 2)
                             {
-                                distanceFromEnemy.X = eStruct.getPosition.X - (float)(((float)(eStruct.ClosestAttackSpace + 1) / 20f) * (float)GraphicsDevice.Viewport.Width);
+                                distanceFromEnemy.X = eStruct.getPosition.X - ((eStruct.ClosestAttackSpace + 1) / 20f) * GraphicsDevice.Viewport.Width;
                                 eStruct.TargetAttackSpot = flytrapAvatar.ClosestAttackSpace - 1;
                                 distanceFromEnemy.X *= -1;
                                 eStruct.inhaleVector.X = distanceFromEnemy.X / 20f;
@@ -1646,7 +1646,7 @@ namespace Flytrap
                                             // This is a cheap X-band test before the full distance
                                             // check. It keeps particles within CollisionRadius on
                                             // either side of the enemy's X.
-                                            if (((float)(eStruct.getPosition.X - mPart.CollisionRadius + 1) < (particle.getPosition.X)
+                                            if (((eStruct.getPosition.X - mPart.CollisionRadius + 1) < (particle.getPosition.X)
                                                 && (eStruct.getPosition.X >= (particle.getPosition.X)))
                                                 || ((eStruct.getPosition.X + mPart.CollisionRadius + 1) > (particle.getPosition.X)
                                                 && (eStruct.getPosition.X <= (particle.getPosition.X))))
@@ -1969,8 +1969,8 @@ namespace Flytrap
                 // This is measured as the previous X minus the new X, so leftward motion is
                 // positive. It feeds the beam arc on the next frame.
                 flytrapXVelocity = tempXPos - flytrapAvatar.getPosition.X;
-                inhaleConeBottom.getPosition = new Vector2((int)flytrapAvatar.getPosition.X + 5, (int)flytrapAvatar.getPosition.Y - (int)inhaleConeTop.height / 2 + 50);
-                inhaleConeTop.getPosition = new Vector2((int)flytrapAvatar.getPosition.X + 5, (int)flytrapAvatar.getPosition.Y - (int)inhaleConeTop.height / 2 + 50);
+                inhaleConeBottom.getPosition = new Vector2((int)flytrapAvatar.getPosition.X + 5, (int)flytrapAvatar.getPosition.Y - inhaleConeTop.height / 2 + 50);
+                inhaleConeTop.getPosition = new Vector2((int)flytrapAvatar.getPosition.X + 5, (int)flytrapAvatar.getPosition.Y - inhaleConeTop.height / 2 + 50);
 
                 timeDebug = (int)chargedTime;
 
@@ -2517,7 +2517,7 @@ namespace Flytrap
                         {
                             if (xStruct.isGrowing)
                             {
-                                xStruct.NextGrow((float)((float)m_EnemyToLifeCount / (float)m_EnemyToLifeNeeded));
+                                xStruct.NextGrow((float)m_EnemyToLifeCount / (float)m_EnemyToLifeNeeded);
                                 float percentDone = ((float)m_EnemyToLifeCount / (float)m_EnemyToLifeNeeded);
                                 int prevEnemyNeededForLife =  m_EnemyToLifeNeeded;
                                 int temp3 = (playerLives - 3);

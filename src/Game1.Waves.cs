@@ -19,8 +19,6 @@ namespace Flytrap
         /// </summary>
         public void ReInitialize()
         {
-            List<ExtraLifeObject> extra = new List<ExtraLifeObject>();
-            List<EnemyObject> m_requeueEnemies = new List<EnemyObject>();
             waveController = new EnemyWaveController();
 
             enemyWave = new EnemyWave();

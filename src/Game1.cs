@@ -432,13 +432,7 @@ namespace Flytrap
             #endregion
 
             #region Water Particle Init
-            ParticleEmitters test1 = new ParticleEmitters();
-            ParticleEmitters test2 = new ParticleEmitters();
-            ParticleEmitters test3 = new ParticleEmitters();
-            ParticleEmitters test4 = new ParticleEmitters();
-            ParticleEmitters test5 = new ParticleEmitters();
-
-            WaterEmitter.Add(test1);
+            WaterEmitter.Add(new ParticleEmitters());
 
             foreach (ParticleEmitters emitter in WaterEmitter)
             {
