@@ -53,7 +53,7 @@ namespace Flytrap
         /// Added to the random starting frame of the idle animation in SetupAnimations.
         /// </summary>
         int m_StartingFrame;
-        public float yScaleMod = 0f;
+        public float xScaleMod = 0f;
         float m_enemySpeed = 1f;
         /// <summary>
         /// Depth value recomputed every update from the state and the Y position. It is 1 while
@@ -544,18 +544,18 @@ namespace Flytrap
 
                     // Wasp rows 2 and 3 use a fixed 276 px frame height instead of the sprite
                     // height, so the inhale and suck frames start at height*2.
-                    Animation wasp_f_idle = new Animation(0, 0, width, height, 4, 50, 1.0f);
-                    Animation wasp_f_attack = new Animation(0, height, width, height, 3, 200, 1.0f);
-                    Animation wasp_f_disregard = new Animation(0, (height * 2) + 276, width, 276, 2, 200, 1.0f);
-                    Animation wasp_f_inhale = new Animation(0, (height * 2), width, 276, 4, 200, 1.0f);
-                    Animation wasp_f_suck = new Animation(width * 2, (height * 2), width, 276, 1, 1000, 1.0f);
+                    Animation wasp_idle = new Animation(0, 0, width, height, 4, 50, 1.0f);
+                    Animation wasp_attack = new Animation(0, height, width, height, 3, 200, 1.0f);
+                    Animation wasp_disregard = new Animation(0, (height * 2) + 276, width, 276, 2, 200, 1.0f);
+                    Animation wasp_inhale = new Animation(0, (height * 2), width, 276, 4, 200, 1.0f);
+                    Animation wasp_suck = new Animation(width * 2, (height * 2), width, 276, 1, 1000, 1.0f);
 
 
-                    animationSet.AddAnimation(wasp_f_idle);
-                    animationSet.AddAnimation(wasp_f_attack);
-                    animationSet.AddAnimation(wasp_f_disregard);
-                    animationSet.AddAnimation(wasp_f_inhale);
-                    animationSet.AddAnimation(wasp_f_suck);
+                    animationSet.AddAnimation(wasp_idle);
+                    animationSet.AddAnimation(wasp_attack);
+                    animationSet.AddAnimation(wasp_disregard);
+                    animationSet.AddAnimation(wasp_inhale);
+                    animationSet.AddAnimation(wasp_suck);
                     // Frame 1 of slot 1 is 1200 ms, the same base the animation-changed handler
                     // uses for wasps.
                     animationSet.DelayFrame(1, 1, 1200);
@@ -580,18 +580,18 @@ namespace Flytrap
 
                     // Caterpillars use the same slot layout as wasps, but all rows use the sprite
                     // height.
-                    Animation wasp_g_idle = new Animation(0, 0, width, height, 6, 25, 1.0f);
-                    Animation wasp_g_attack = new Animation(0, height, width, height, 6, 200, 1.0f);
-                    Animation wasp_g_disregard = new Animation(0, height * 3, width, height, 2, 200, 1.0f);
-                    Animation wasp_g_inhale = new Animation(0, height * 2, width, height, 5, 200, 1.0f);
-                    Animation wasp_g_suck = new Animation(width * 4, height * 2, width, height, 1, 1000, 1.0f);
+                    Animation catapillar_idle = new Animation(0, 0, width, height, 6, 25, 1.0f);
+                    Animation catapillar_attack = new Animation(0, height, width, height, 6, 200, 1.0f);
+                    Animation catapillar_disregard = new Animation(0, height * 3, width, height, 2, 200, 1.0f);
+                    Animation catapillar_inhale = new Animation(0, height * 2, width, height, 5, 200, 1.0f);
+                    Animation catapillar_suck = new Animation(width * 4, height * 2, width, height, 1, 1000, 1.0f);
 
 
-                    animationSet.AddAnimation(wasp_g_idle);
-                    animationSet.AddAnimation(wasp_g_attack);
-                    animationSet.AddAnimation(wasp_g_disregard);
-                    animationSet.AddAnimation(wasp_g_inhale);
-                    animationSet.AddAnimation(wasp_g_suck);
+                    animationSet.AddAnimation(catapillar_idle);
+                    animationSet.AddAnimation(catapillar_attack);
+                    animationSet.AddAnimation(catapillar_disregard);
+                    animationSet.AddAnimation(catapillar_inhale);
+                    animationSet.AddAnimation(catapillar_suck);
                     animationSet.DelayFrame(0, 1, 275);
                     animationSet.DelayFrame(0, 2, 275);
                     animationSet.DelayFrame(0, 3, 275);
@@ -2188,10 +2188,10 @@ namespace Flytrap
                             momentum += 0.05f;
                             momentum = MathHelper.Clamp(momentum, -10f, 3f);
                             collisionVector = new Vector2(0, 0);
-                            // fmod is the sideways step, computed only on moving updates and
-                            // applied as fmod / 3. Example: temp 6 with hop +1 gives 2 px per
-                            // update.
-                            float fmod = 0;
+                            // sideStep is the sideways step, computed only on moving updates and
+                            // applied as sideStep / 3. Example: sideStepSpeed 6 with hop +1 gives
+                            // 2 px per update.
+                            float sideStep = 0;
                             if (this.velocity.Y == 0)
                             {
                                 // NumModifier is how many lanes from home the caterpillar may
@@ -2228,33 +2228,33 @@ namespace Flytrap
                             else
                             {
                                 short NumModifier = 1;
-                                short temp = 6;
+                                short sideStepSpeed = 6;
                                 if (m_NumCRAZY > 0)
                                 {
                                     NumModifier = 2;
-                                    temp = 8;
+                                    sideStepSpeed = 8;
                                 }
                                 if (m_NumCRAZY > 1)
                                 {
                                     NumModifier = 3;
-                                    temp = 12;
+                                    sideStepSpeed = 12;
                                 }
                                 
                                 // Stops sideways motion when within ±5 px of the far end of the
                                 // sweep.
                                 if(getPosition.X > ((((m_OldAttackSpace + (m_CrazyLaneHop*NumModifier)) * m_Screen.Width) / 20) - 5) && getPosition.X < ((((m_OldAttackSpace + (m_CrazyLaneHop*NumModifier)) * m_Screen.Width) / 20) + 5))
                                 {
-                                    temp = 0;
+                                    sideStepSpeed = 0;
                                 }
                                 // Before crazy, the caterpillar also stops at home once it is
                                 // heading back in the direction opposite its original one.
                                 if (!isCrazy && m_CrazyLaneHop != m_OldCrazylaneHop && getPosition.X > (((m_OldAttackSpace * m_Screen.Width) / 20) - 5) && getPosition.X < (((m_OldAttackSpace * m_Screen.Width) / 20) + 5))
                                 {
-                                    temp = 0;
+                                    sideStepSpeed = 0;
                                 }
                                 if (animationSet.GetCurrentFrame() >= 3 && animationSet.GetCurrentFrame() <= 7)
                                 {
-                                    fmod = temp * m_CrazyLaneHop;
+                                    sideStep = sideStepSpeed * m_CrazyLaneHop;
                                 }
 
                             }
@@ -2275,11 +2275,11 @@ namespace Flytrap
                              // replaces the velocity computed above.
                              if (animationSet.GetCurrentFrame() == 0)
                             {
-                                velocity = new Vector2(fmod / 3, 7.2f * scale * m_enemySpeed);
+                                velocity = new Vector2(sideStep / 3, 7.2f * scale * m_enemySpeed);
                             }
                             else if (animationSet.GetCurrentFrame() >= 4)
                             {
-                                velocity = new Vector2(fmod / 3, 7.2f * scale * m_enemySpeed);
+                                velocity = new Vector2(sideStep / 3, 7.2f * scale * m_enemySpeed);
                             }
                             else
                             {

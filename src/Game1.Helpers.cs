@@ -144,32 +144,33 @@ namespace Flytrap
 
             m_MyTime = TimeOfDay.Midnight;
 
-            // temp holds the lives stored by the previous reset, and playerLives is stored for the
-            // next one. So each adjustment is judged on the lives recorded one reset earlier.
-            short temp = m_OldPLayerLives;
+            // previousLives holds the lives stored by the previous reset, and playerLives is stored
+            // for the next one. So each adjustment is judged on the lives recorded one reset
+            // earlier.
+            short previousLives = m_OldPLayerLives;
 
             m_OldPLayerLives = (short)playerLives;
 
             //1 Life
-            if (temp <= 1)
+            if (previousLives <= 1)
             {
                 m_AdditionalDifficulty++;
             }
 
             //4 or More Lives
-            if (temp > 3)
+            if (previousLives > 3)
             {
                 m_AdditionalDifficulty--;
             }
 
             //6 or More Lives
-            if (temp > 5)
+            if (previousLives > 5)
             {
                 m_AdditionalDifficulty--;
             }
             
             //2 or More Lives
-            if (temp > 1)
+            if (previousLives > 1)
             {
                 m_AdditionalDifficulty--;
             }
@@ -202,7 +203,7 @@ namespace Flytrap
         public int CalculateClosestLife(int column)
         {
             // Starting value 20 means a life 20 or more columns away is never picked.
-            int bestLifeLocation = 20;
+            int bestDistance = 20;
             // Stays -1 when no living spare life lies within 19 columns, including when none is
             // alive.
             int lifePosition = -1;
@@ -210,20 +211,20 @@ namespace Flytrap
             {
                 if (elo.alive == true)
                 {
-                    int correctXLocation = elo.ClosestAttackSpace - column;
-                    if (correctXLocation < 0)
-                        correctXLocation = -correctXLocation;
+                    int distance = elo.ClosestAttackSpace - column;
+                    if (distance < 0)
+                        distance = -distance;
                     // An exact column match returns at once. Otherwise the first life at the
                     // smallest distance wins ties.
-                    if (correctXLocation == 0)
+                    if (distance == 0)
                     {
                         return (elo.ClosestAttackSpace);
                     }
                     else
                     {
-                        if (correctXLocation < bestLifeLocation)
+                        if (distance < bestDistance)
                         {
-                            bestLifeLocation = correctXLocation;
+                            bestDistance = distance;
                             lifePosition = elo.ClosestAttackSpace;
                         }
                     }

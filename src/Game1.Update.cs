@@ -70,7 +70,7 @@ namespace Flytrap
                 bool doAttack = false;
                 bool doAttackGrab = false;
                 bool EndGame = false;
-                bool startReleased = false;
+                bool startPressed = false;
                 bool pauseGame = false;
 
                 // Trial mode ends play after level 5.
@@ -129,7 +129,7 @@ namespace Flytrap
 
                 }
 
-                startReleased = (tmpGamePad.Buttons.Start == ButtonState.Pressed);
+                startPressed = (tmpGamePad.Buttons.Start == ButtonState.Pressed);
 
                  pauseGame = false;
 
@@ -146,7 +146,7 @@ namespace Flytrap
                 // Start only pauses when m_PauseTimer is 0. The menu raises the timer toward 60
                 // and play counts it back down, so holding Start cannot toggle the pause on every
                 // frame.
-                if (startReleased && m_MyState == GameState.Play && m_PauseTimer == 0)
+                if (startPressed && m_MyState == GameState.Play && m_PauseTimer == 0)
                 {
                     m_MyState = GameState.Menu;
                 }
@@ -774,13 +774,13 @@ namespace Flytrap
                 }
 
                 float maxMoveSpeed = 16;
-                float detlaArcDivider = flytrapXVelocity + 8f;
+                float arcVelocity = flytrapXVelocity + 8f;
                 // Beam arc in degrees is (flytrapXVelocity+8)/16*90-45, clamped to ±60, then
                 // converted to radians. flytrapXVelocity is old X minus new X, so it is positive
                 // when moving left. A value of 0 gives 0°, and 8 gives 45°.
-                float radsPerSecond = (detlaArcDivider / maxMoveSpeed) * 90 - 45;
-                radsPerSecond = MathHelper.Clamp(radsPerSecond, -60, 60);
-                radsPerSecond *= (float)(Math.PI / 180);
+                float arcRadians = (arcVelocity / maxMoveSpeed) * 90 - 45;
+                arcRadians = MathHelper.Clamp(arcRadians, -60, 60);
+                arcRadians *= (float)(Math.PI / 180);
 
                 if (doAttack == true && !doAttackGrab)
                 {
@@ -826,7 +826,7 @@ namespace Flytrap
                             myCounter++;
                         }
                         mPart.ResumeBeam();
-                        mPart.Update(gameTime, true, radsPerSecond);
+                        mPart.Update(gameTime, true, arcRadians);
                         currentWater++;
                     }
                     if (WaterSprayEmitter.started == false)
@@ -846,7 +846,7 @@ namespace Flytrap
 
                         if (mPart.started == true)
                         {
-                            mPart.Update(gameTime, true, radsPerSecond);
+                            mPart.Update(gameTime, true, arcRadians);
                             mPart.EndBeam();
                         }
                     }
@@ -965,7 +965,7 @@ namespace Flytrap
                     Vector2 distanceFromFlytrap = new Vector2(0f, 0f);
                     // The 100000 X sentinel means "no life in this column". Its Y stays 0, which
                     // fails the >50*scale band checks, so no life attack is started.
-                    Vector2 distanceFromFlytrapAbs = new Vector2(100000f, 0f);
+                    Vector2 distanceFromLife = new Vector2(100000f, 0f);
                     ExtraLifeObject closestLife = new ExtraLifeObject();
 
                     closestLife.ClosestAttackSpace = eStruct.ClosestAttackSpace;
@@ -992,7 +992,7 @@ namespace Flytrap
                     {
                         if (tmpXtraLife.ClosestAttackSpace == eStruct.ClosestAttackSpace && tmpXtraLife.alive == true)
                         {
-                            distanceFromFlytrapAbs = tmpXtraLife.GetCenter() - eStruct.GetCenter();
+                            distanceFromLife = tmpXtraLife.GetCenter() - eStruct.GetCenter();
                             closestLife = tmpXtraLife;
                         }
                     }
@@ -1004,9 +1004,9 @@ namespace Flytrap
                     {
                         distanceFromEnemy.X = distanceFromEnemy.X * -1;
                     }
-                    if (distanceFromFlytrapAbs.X < 0)
+                    if (distanceFromLife.X < 0)
                     {
-                        distanceFromFlytrapAbs.X = distanceFromFlytrapAbs.X * -1;
+                        distanceFromLife.X = distanceFromLife.X * -1;
                     }
 
                     bool adjacentPosCheck = false;
@@ -1195,37 +1195,37 @@ namespace Flytrap
                             }
                         }
 
-                        if (!attackHandled && distanceFromFlytrapAbs.Y < (200 * eStruct.getScale) && distanceFromFlytrapAbs.Y > (50 * eStruct.getScale) && closestLife.alive == true && eStruct.GetCenter().Y < closestLife.GetCenter().Y && eStruct.alive == true && eStruct.doOnce_Attack == false
+                        if (!attackHandled && distanceFromLife.Y < (200 * eStruct.getScale) && distanceFromLife.Y > (50 * eStruct.getScale) && closestLife.alive == true && eStruct.GetCenter().Y < closestLife.GetCenter().Y && eStruct.alive == true && eStruct.doOnce_Attack == false
                             && eStruct.isSplashed == false && eStruct.inhaled == false && eStruct.swallowed == false && eStruct.GetEnemyType != EnemyType.yellowWasp)
                         {
                             if (eStruct.ClosestAttackSpace == closestLife.ClosestAttackSpace)
                             {
-                                distanceFromFlytrapAbs.X = (closestLife.ClosestAttackSpace / 20f) * GraphicsDevice.Viewport.Width - eStruct.getPosition.X;
+                                distanceFromLife.X = (closestLife.ClosestAttackSpace / 20f) * GraphicsDevice.Viewport.Width - eStruct.getPosition.X;
                                 eStruct.TargetAttackSpot = closestLife.ClosestAttackSpace;
                                 eStruct.isAttacking = true;
                                 eStruct.doOnce_Attack = true;
                                 eStruct.attackTarget = closestLife;
                                 // Attacks on an extra life use a divisor of 50, so they travel
                                 // more slowly than the /30 lunge at the plant.
-                                float x = distanceFromFlytrapAbs.X / 50f;
-                                float y = distanceFromFlytrapAbs.Y / 50f;
+                                float x = distanceFromLife.X / 50f;
+                                float y = distanceFromLife.Y / 50f;
                                 eStruct.inhaleVector = new Vector2(x, y);
                                 eStruct.animationSet.SetActiveAnimation(3);
                                 eStruct.animationSet.ResetCurrentAnimation();
                             }
                         }
-                        else if (!attackHandled && distanceFromFlytrapAbs.Y < (200 * eStruct.getScale) && distanceFromFlytrapAbs.Y > (50 * eStruct.getScale) && closestLife.alive == true && eStruct.GetCenter().Y < closestLife.GetCenter().Y && eStruct.alive == true && eStruct.doOnce_Attack == false
+                        else if (!attackHandled && distanceFromLife.Y < (200 * eStruct.getScale) && distanceFromLife.Y > (50 * eStruct.getScale) && closestLife.alive == true && eStruct.GetCenter().Y < closestLife.GetCenter().Y && eStruct.alive == true && eStruct.doOnce_Attack == false
                             && eStruct.isSplashed == false && eStruct.inhaled == false && eStruct.swallowed == false && eStruct.GetEnemyType == EnemyType.yellowWasp && !eStruct.IsTargettingFlytrap)
                         {
                             if (eStruct.ClosestAttackSpace == closestLife.ClosestAttackSpace)
                             {
-                                distanceFromFlytrapAbs.X = (closestLife.ClosestAttackSpace / 20f) * GraphicsDevice.Viewport.Width - eStruct.getPosition.X;
+                                distanceFromLife.X = (closestLife.ClosestAttackSpace / 20f) * GraphicsDevice.Viewport.Width - eStruct.getPosition.X;
                                 eStruct.TargetAttackSpot = closestLife.ClosestAttackSpace;
                                 eStruct.isAttacking = true;
                                 eStruct.doOnce_Attack = true;
                                 eStruct.attackTarget = closestLife;
-                                float x = distanceFromFlytrapAbs.X / 50f;
-                                float y = distanceFromFlytrapAbs.Y / 50f;
+                                float x = distanceFromLife.X / 50f;
+                                float y = distanceFromLife.Y / 50f;
                                 eStruct.inhaleVector = new Vector2(x, y);
                                 eStruct.animationSet.SetActiveAnimation(3);
                                 eStruct.animationSet.ResetCurrentAnimation();
@@ -1376,13 +1376,13 @@ namespace Flytrap
                                 Vector2 distanceFromSplash = eStruct.getPosition - flytrapAvatar.GetCenter();
                                 distanceFromSplash.Y = 0;
                                 float splashR = 0.49f * eStruct.getScale;
-                                int hopOffSet = 15;
+                                int hopThreshold = 15;
              
 
                                 if (eStruct.GetEnemyType == EnemyType.yellowWasp || eStruct.GetEnemyType == EnemyType.greenWasp || eStruct.GetEnemyType == EnemyType.blueWasp)
                                 {
                                     splashR = 0.23f * eStruct.getScale;
-                                    hopOffSet = 67;
+                                    hopThreshold = 67;
                                     distanceFromSplash = eStruct.GetStingerPoint() - flytrapAvatar.GetCenter();
                                 }
                                 if (eStruct.IsCatapillar())
@@ -1393,7 +1393,7 @@ namespace Flytrap
                                 // 15 for most enemies and 67 for wasps. The enemy
                                 // must also be above the plant's center by at least 5 px and
                                 // within its splash radius horizontally.
-                                if ((!flytrapAvatar.IsDead) && hopOffSet < eStruct.hopOffset &&
+                                if ((!flytrapAvatar.IsDead) && hopThreshold < eStruct.hopOffset &&
                                     eStruct.getPosition.Y <= flytrapAvatar.GetCenter().Y - 5 && distanceFromSplash.Length() < ((float)eStruct.width * splashR))
                                 {
                                     if (!eStruct.IsSmall() && !flytrapAvatar.Invincible)
@@ -1524,13 +1524,13 @@ namespace Flytrap
 
 
                                 }
-                                else if (distanceFromFlytrapAbs.Y <= 85f * eStruct.getScale && eStruct.hopOffset < hopOffSet && eStruct.ClosestAttackSpace == closestLife.ClosestAttackSpace && closestLife.alive)
+                                else if (distanceFromLife.Y <= 85f * eStruct.getScale && eStruct.hopOffset < hopThreshold && eStruct.ClosestAttackSpace == closestLife.ClosestAttackSpace && closestLife.alive)
                                 {
 
                                         eStruct.animationSet.SetActiveAnimation(4);
                                                                         
 
-                                        if (eStruct.hopOffset < hopOffSet)
+                                        if (eStruct.hopOffset < hopThreshold)
                                         {
                                             closestLife.alive = false;
                                             if (closestLife.isGrowing)
@@ -1658,8 +1658,8 @@ namespace Flytrap
                                                     if (distance.Length() < mPart.CollisionRadius)
                                                     {
                                                         particle.UseSplashSprite = true;
-                                                        float stupidunitScale = 0.8f * (float)randNum.NextDouble();
-                                                        particle.scale = new Vector2(stupidunitScale, stupidunitScale);
+                                                        float splashScale = 0.8f * (float)randNum.NextDouble();
+                                                        particle.scale = new Vector2(splashScale, splashScale);
                                                         particle.rotation += (float)Math.PI / 2;
                                                         float randX = (float)randNum.NextDouble() * 4f - 2f;
                                                         float randY = 1f;
@@ -1727,8 +1727,8 @@ namespace Flytrap
                                                         if (distance.Length() < WaterSprayEmitter.CollisionRadius)
                                                         {
                                                             particle.UseSplashSprite = true;
-                                                            float stupidunitScale = 0.6f * (float)randNum.NextDouble();
-                                                            particle.scale = new Vector2(stupidunitScale, stupidunitScale);
+                                                            float splashScale = 0.6f * (float)randNum.NextDouble();
+                                                            particle.scale = new Vector2(splashScale, splashScale);
                                                             particle.rotation = (float)Math.PI / 2;
                                                             float randX = (float)randNum.NextDouble() * 8f - 4f;
                                                             float randY = 1f;
@@ -1777,8 +1777,8 @@ namespace Flytrap
                     if (eStruct.alive == true && eStruct.swallowed == true)
                     {
                         m_IsEating = true;
-                        eStruct.yScaleMod += 0.02f;
-                        eStruct.yScaleMod = MathHelper.Clamp(eStruct.yScaleMod, 0, 0.6f);
+                        eStruct.xScaleMod += 0.02f;
+                        eStruct.xScaleMod = MathHelper.Clamp(eStruct.xScaleMod, 0, 0.6f);
                         eStruct.getPosition = new Vector2(flytrapAvatar.GetCenter().X, eStruct.getPosition.Y);
                         if (eStruct.getPosition.Y > flytrapAvatar.getPosition.Y + 50)
                         {
@@ -1864,8 +1864,8 @@ namespace Flytrap
                     }
                     if (m_FlyPowerup.alive == true && m_FlyPowerup.Swallowed)
                     {
-                        m_FlyPowerup.yScaleMod += 0.02f;
-                        m_FlyPowerup.yScaleMod = MathHelper.Clamp(m_FlyPowerup.yScaleMod, 0, 0.6f);
+                        m_FlyPowerup.xScaleMod += 0.02f;
+                        m_FlyPowerup.xScaleMod = MathHelper.Clamp(m_FlyPowerup.xScaleMod, 0, 0.6f);
 
                         m_FlyPowerup.getPosition = new Vector2(flytrapAvatar.GetCenter().X, m_FlyPowerup.getPosition.Y);
                         if (m_FlyPowerup.getPosition.Y > flytrapAvatar.getPosition.Y + 50)
@@ -2483,13 +2483,13 @@ namespace Flytrap
                             extraLives[minLocation].isGrowing = true;
                             extraLives[minLocation].SetPosition();
                             extraLives[minLocation].animationSet.SetActiveAnimation(0);
-                            int temp3 = (playerLives - 3);
-                            int temp6 = (playerLives - 6);
-                            temp6 = (int)MathHelper.Clamp(temp6, 0, 3);
+                            int livesOver3 = (playerLives - 3);
+                            int livesOver6 = (playerLives - 6);
+                            livesOver6 = (int)MathHelper.Clamp(livesOver6, 0, 3);
                             // The kill points needed for a life are doubled: 12, plus the level's
                             // enemies divided by 6, plus (lives-3), plus (lives-6) clamped to
                             // 0..3. For example, 60 enemies and 5 lives give (12+10+2+0)*2 = 48.
-                            m_EnemyToLifeNeeded = 12 + (int)(waveController.getEnemies()/6f) + (temp3) + temp6;
+                            m_EnemyToLifeNeeded = 12 + (int)(waveController.getEnemies()/6f) + (livesOver3) + livesOver6;
                             m_EnemyToLifeNeeded *= 2;
                             Report.EnemiesNeededForLife = m_EnemyToLifeNeeded;
                         }
@@ -2520,10 +2520,10 @@ namespace Flytrap
                                 xStruct.NextGrow((float)m_EnemyToLifeCount / (float)m_EnemyToLifeNeeded);
                                 float percentDone = ((float)m_EnemyToLifeCount / (float)m_EnemyToLifeNeeded);
                                 int prevEnemyNeededForLife =  m_EnemyToLifeNeeded;
-                                int temp3 = (playerLives - 3);
-                                int temp6 = (playerLives - 6);
-                                temp6 = (int)MathHelper.Clamp(temp6, 0, 3);
-                                m_EnemyToLifeNeeded = 12 + (int)(waveController.getEnemies() / 6f) + temp3 + temp6;
+                                int livesOver3 = (playerLives - 3);
+                                int livesOver6 = (playerLives - 6);
+                                livesOver6 = (int)MathHelper.Clamp(livesOver6, 0, 3);
+                                m_EnemyToLifeNeeded = 12 + (int)(waveController.getEnemies() / 6f) + livesOver3 + livesOver6;
                                 m_EnemyToLifeNeeded *= 2;
                                 // When the requirement changes, progress is rescaled to keep the
                                 // same fraction. For example, 24 of 48 becomes 25 of 50.
@@ -2841,8 +2841,8 @@ namespace Flytrap
                     }
                     // tempAdditional is 0 here, so the water capacity is MAXWATER (80) particles per
                     // emitter. addWater grows or shrinks each emitter to match.
-                    short prevMaxWater = (short)(MAXWATER * (tempAdditional + 1));
-                    short addWater = (short)(prevMaxWater - WaterEmitter[0].CurrentParticleCount);
+                    short maxWater = (short)(MAXWATER * (tempAdditional + 1));
+                    short addWater = (short)(maxWater - WaterEmitter[0].CurrentParticleCount);
 
                     if (addWater < 0)
                     {
@@ -2865,7 +2865,7 @@ namespace Flytrap
 
 
                     
-                    float waterDrops = CalculateWaterAmounts(WaterEmitter[0].current, MAXWATER, prevMaxWater);
+                    float waterDrops = CalculateWaterAmounts(WaterEmitter[0].current, MAXWATER, maxWater);
                     if (WaterEmitter[0].current == 0)
                     {
                         flytrapAvatar.PercentWater = 100;
@@ -2881,7 +2881,7 @@ namespace Flytrap
                     }
                     else
                     {
-                        waterDrops = ((float)(playerLives * (prevMaxWater - MAXWATER - (WaterEmitter[0].current - MAXWATER))) / (prevMaxWater - MAXWATER));
+                        waterDrops = ((float)(playerLives * (maxWater - MAXWATER - (WaterEmitter[0].current - MAXWATER))) / (maxWater - MAXWATER));
                     }
                     // Fill is given out one whole life per step, left to right. A fraction below 1
                     // goes to the next life, and values within 0.1 of 0 or 1 snap to that end.

@@ -151,14 +151,14 @@ namespace Flytrap
                     if (extraLives[i].alive && !extraLives[i].isGrowing)
                     {
                         this.DeadLifeIndex = i;
-                        this.DealLifeX = extraLives[i].GetCenter().X;
+                        this.DeadLifeX = extraLives[i].GetCenter().X;
                         return extraLives;
                     }
                 }
             }
             return null;
         }
-        private float DealLifeX;
+        private float DeadLifeX;
         public override void Update(float t)
         {
             // The invincibility countdown pauses while dying or regrowing, so the 60 updates begin
@@ -176,7 +176,7 @@ namespace Flytrap
                         this.m_InvincibleTimer++;
                 }
             }
-            //dying animation, stop movement, when animation is over, start the growing animation for that last deal life
+            //dying animation, stop movement, when animation is over, start the growing animation for that last dead life
             if (this.animationSet.getActiveAnimation == 10)
             {
                 // Animation 10 is dying: the player is held in place and kept invincible until one
@@ -205,7 +205,7 @@ namespace Flytrap
             {
                 // During regrowth the player is pinned over the life chosen in Kill, centered on
                 // its X.
-                this.position.X = this.DealLifeX - this.width / 2;
+                this.position.X = this.DeadLifeX - this.width / 2;
                 velocity = new Vector2(0, 0);
                 if (this.animationSet.animationArray[11].numLoops >= 1)
                 {

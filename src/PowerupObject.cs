@@ -11,7 +11,7 @@ namespace Flytrap
         public bool Splashed = false;
         public bool Crazy = false;
         public float Scale = 0.5f,
-                     yScaleMod = 0,
+                     xScaleMod = 0,
                      yOffset = 0;
         public SpriteEffects Orientation = SpriteEffects.FlipHorizontally;
         public PowerupObject(Texture2D loadTexture,float maxVel)

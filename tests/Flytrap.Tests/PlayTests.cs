@@ -142,9 +142,9 @@ namespace Flytrap.Tests
                 // Pulled into the plant, as in the inhale test.
                 frog.swallowed = true;
                 h.Frames(1);
-                Assert.Equal(0.02f, frog.yScaleMod, 4);
+                Assert.Equal(0.02f, frog.xScaleMod, 4);
                 h.Frames(1);
-                Assert.Equal(0.04f, frog.yScaleMod, 4);
+                Assert.Equal(0.04f, frog.xScaleMod, 4);
             }
         }
 
