@@ -91,8 +91,8 @@ namespace Flytrap
         int m_TargetAttackSpot = -1;
 
         /// <summary>
-        /// Cleared at the start of approach and attack updates for the frogs. Nothing in this class
-        /// sets it to true.
+        /// Cleared at the start of approach and attack updates for the blue and green frogs.
+        /// Nothing in this class sets it to true.
         /// </summary>
         public bool TooHigh
         {
@@ -153,7 +153,7 @@ namespace Flytrap
 
         /// <summary>
         /// Returns true on the update ticks where a wasp may act. It always returns false once the
-        /// enemy is in the bottom tenth of the screen: with a height of 480, Y above 48 is blocked.
+        /// enemy is in the bottom tenth of the screen: with a height of 480, Y above 432 is blocked.
         /// </summary>
         public bool UpdateWasp()
         {

@@ -497,8 +497,8 @@ namespace Flytrap
                             if (enemy.Direction == 1 && enemy.IsWasp())
                                 effect = SpriteEffects.FlipHorizontally;
                             float offset;
-                            // Non-wasp enemies are drawn farther down, and so larger, by MaxOffset
-                            // times scale to the fifth power, clamped to 0..1000.
+                            // Non-wasp enemies are scaled as if they stood MaxOffset times scale to
+                            // the fifth power farther down, clamped to 0..1000.
                             offset = enemy.MaxOffset * (float)Math.Pow(enemy.getScale, 5);
                             offset = MathHelper.Clamp(offset, 0, 1000);
                             if (enemy.IsWasp())
@@ -544,7 +544,7 @@ namespace Flytrap
                             // A swallowed enemy is squeezed horizontally by xScaleMod, and only
                             // its maskedWindow is drawn.
                             spriteBatch.Draw(enemy.sprite, enemy.getPosition, enemy.maskedWindow, finalEnemyRedColor, 0f, new Vector2(enemy.width / 2, enemy.height / 2), new Vector2(enemy.getScale - enemy.xScaleMod, enemy.getScale), SpriteEffects.None, enemy.drawLayer);
-                        }// temp timer and tempPosition is used in enemy class
+                        }
                     }
                 }
                 //=========================

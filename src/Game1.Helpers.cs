@@ -65,8 +65,7 @@ namespace Flytrap
             GamePad.SetVibration(CurrentPlayer, 0, 0);
 
            
-            // Clearing instead of reallocating keeps the same list instance. It is created lazily
-            // on the first call.
+            // Clearing instead of reallocating keeps the same list instance.
             if (extraLives != null)
             {
                 extraLives.Clear();

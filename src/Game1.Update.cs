@@ -1931,7 +1931,6 @@ namespace Flytrap
 
                 // The clamp keeps the plant's center between 10% and 90% of the screen width.
                 Vector2 flytrapVector = flytrapAvatar.getPosition;
-                //Let the flytrap clear the screen but only by half its width.
                 flytrapVector.X = MathHelper.Clamp(flytrapAvatar.getPosition.X,
                     GraphicsDevice.Viewport.Width / 10 - flytrapAvatar.width / 2,
                     GraphicsDevice.Viewport.Width / 10 * 9 - flytrapAvatar.width / 2);
@@ -2414,8 +2413,8 @@ namespace Flytrap
                         m_DayLevel++;
                     }
                     // Any level not starting at morning jumps straight to Timer 633. That skips
-                    // the text phases of the intro and plays only the day-colour pulse. Only the
-                    // first morning keeps the full intro.
+                    // the text phases of the intro and plays only the day-colour pulse. The first
+                    // morning skips them too, so only later mornings keep the full intro.
                     if (m_MyTime != TimeOfDay.Morning)
                         Timer = 633;
                     if (m_DayLevel == 1 && m_playFont)

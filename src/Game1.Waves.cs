@@ -355,7 +355,7 @@ namespace Flytrap
             // because it starts from a new EnemyWave instance, and it is added on its own.
             enemyWave = new EnemyWave();
             // Seventeen rows, mostly a single 4 per row with occasional 13s. Its spawn speed of
-            // 100 gives the second-smallest non-initial value after 50 and 80.
+            // 100 gives the third-smallest non-initial value, after 50 and 80.
             enemyWave.AddLayer(new List<int>() { 0, 4, 0, 0, 0, 0, 0, 0, 0 });
             enemyWave.AddLayer(new List<int>() { 0, 0, 0, 4, 0, 0, 0, 0, 0 });
             enemyWave.AddLayer(new List<int>() { 0, 0, 0, 0, 0, 4, 0, 0, 0 });
@@ -455,8 +455,8 @@ namespace Flytrap
             enemyWave.AddLayer(new List<int>() { 0, 0, 1, 1, 1, 1, 1, 0, 0 });
             enemyWave.AddLayer(new List<int>() { 0, 0, 1, 1, 1, 1, 1, 0, 0 });
             enemyWave.AddLayer(new List<int>() { 0, 3, 3, 3, 3, 3, 0, 0, 0 });
-            // A lone 2 in lane 0 follows the solid block of 1s. Later rows use 2 only once per
-            // row, in a single lane.
+            // A lone 2 in lane 0 follows the block of 1s and a row of 3s. Later rows use 2 only
+            // once per row, in a single lane.
             enemyWave.AddLayer(new List<int>() { 2, 0, 0, 0, 0, 0, 0, 0, 0 });
             enemyWave.AddLayer(new List<int>() { 0, 0, 3, 0, 3, 0, 3, 0, 0 });
             enemyWave.AddLayer(new List<int>() { 0, 3, 3, 3, 0, 0, 0, 0, 2 });
@@ -466,7 +466,7 @@ namespace Flytrap
 
 
             // This is the last angry wave, at position 28. Its fourteen rows repeat the pattern of
-            // rows 1 to 7 in rows 8 to 14 with small lane shifts.
+            // rows 2 to 7 in rows 8 to 13 with small lane shifts.
             enemyWave = new EnemyWave();
             enemyWave.AddLayer(new List<int>() { 0, 0, 0, 0, 0, 6, 6, 6, 0 });
             enemyWave.AddLayer(new List<int>() { 0, 0, 0, 5, 0, 0, 0, 0, 0 });
@@ -487,8 +487,8 @@ namespace Flytrap
             enemyWave.enemySpawnSpeed = 230f;
             waveController.AddWave(enemyWave);
 
-            // This is the final wave and the longest apart from the sweep and the seventeen-row
-            // wave, at nineteen rows. Anything appended after it plays last.
+            // This is the final wave and the longest apart from the sweep, at nineteen rows.
+            // Anything appended after it plays last.
             enemyWave = new EnemyWave();
             enemyWave.AddLayer(new List<int>() { 0, 9, 7, 7, 0, 0, 0, 0, 0 });
             enemyWave.AddLayer(new List<int>() { 0, 0, 0, 0, 1, 1, 1, 1, 1 });
@@ -511,8 +511,8 @@ namespace Flytrap
             enemyWave.AddLayer(new List<int>() { 0, 3, 2, 3, 3, 0, 0, 0, 0 });
             enemyWave.AddLayer(new List<int>() { 0, 0, 0, 9, 8, 9, 0, 0, 0 });
             enemyWave.AddLayer(new List<int>() { 0, 0, 9, 7, 0, 0, 0, 0, 0 });
-            // A row can hold four different values across adjacent lanes, as here with 4, 5, 4 and
-            // 7.
+            // A row can hold three different values across four adjacent lanes, as here with 4, 5,
+            // 4 and 7.
             enemyWave.AddLayer(new List<int>() { 0, 0, 4, 5, 4, 7, 0, 0, 0 });
             enemyWave.enemySpeed = 1.2f;
             enemyWave.enemySpawnSpeed = 280f;

@@ -145,7 +145,8 @@ namespace Flytrap
             //start at the non extra life which is the last one
             if (playerLives >= 1)
             {
-                // Scans from the end so the rightmost living, fully grown life is taken first.
+                // Scans from the end, Center first, so the living, fully grown life nearest the
+                // centre is taken first.
                 for (int i = extraLives.Count - 1; i > -1; i--)
                 {
                     if (extraLives[i].alive && !extraLives[i].isGrowing)
