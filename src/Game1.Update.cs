@@ -883,7 +883,7 @@ namespace Flytrap
                     DeathExplosionEmitter2.Update(gameTime, false, 0.0f);
                 }
 
-                int apparentBonusCounter = 37;
+                int apparentBonusDivisor = 37;
                 List<EnemyObject> enemiesToBeRemoved = new List<EnemyObject>();
                 bool waterUpdate = true;
                 
@@ -1634,7 +1634,7 @@ namespace Flytrap
 
                                                     tmpVel.Y *= (1 + m_ApparentBonus);
 
-                                                    tmpVel.Y /= apparentBonusCounter;
+                                                    tmpVel.Y /= apparentBonusDivisor;
                                                     tmpVel.Y = MathHelper.Clamp(tmpVel.Y, -10000, 0);
                                                     m_FlyPowerup.velocity += tmpVel;
                                                     m_FlyPowerup.animationSet.SetActiveAnimation(2);
@@ -1670,10 +1670,11 @@ namespace Flytrap
                                                         tmpVel.Y *= (1 + m_ApparentBonus);
 
                                                         // Particle velocity is divided by
-                                                        // apparentBonusCounter (37) so that many droplets
-                                                        // add up to a modest knock-back. m_ApparentBonus
-                                                        // scales it up by 75% when lives are below 2.
-                                                        tmpVel.Y /= apparentBonusCounter;
+                                                        // apparentBonusDivisor (37) so that many
+                                                        // droplets add up to a modest knock-back.
+                                                        // m_ApparentBonus scales it up by 75% when lives
+                                                        // are below 2.
+                                                        tmpVel.Y /= apparentBonusDivisor;
 
                                                         eStruct.momentum += tmpVel.Y;
 
@@ -1738,7 +1739,7 @@ namespace Flytrap
 
                                                             tmpVel.Y *= (1 + m_ApparentBonus);
 
-                                                            tmpVel.Y /= apparentBonusCounter;
+                                                            tmpVel.Y /= apparentBonusDivisor;
                                                             eStruct.momentum += tmpVel.Y;
 
 
@@ -2064,10 +2065,10 @@ namespace Flytrap
                 // to two places absorbs floating error in the remainder. The enemyWaveTimer != 0
                 // test stops a spawn on the very first frame, and the timer is reset to 0 right
                 // after each spawn.
-                double modI = Math.IEEERemainder(enemyWaveTimer, m_EnemyTimer);
-                modI = Math.Round(modI, 2);
+                double waveTimerRemainder = Math.IEEERemainder(enemyWaveTimer, m_EnemyTimer);
+                waveTimerRemainder = Math.Round(waveTimerRemainder, 2);
 
-                if (modI == 0 && !doOnce_enemyWave && enemyWaveTimer != 0)
+                if (waveTimerRemainder == 0 && !doOnce_enemyWave && enemyWaveTimer != 0)
                 {
 
                     doOnce_enemyWave = true;
@@ -2093,30 +2094,30 @@ namespace Flytrap
                         for (int i = 0; i < 9; ++i)
                         {
                             Color testDDAcolor = Color.White;
-                            int randEnemy = enemyLayer[i];
+                            int enemyCode = enemyLayer[i];
                             if (m_Difficulty == 0)
                             {
                                 // Entries above 9 are bonus enemies tied to difficulty. At
                                 // difficulty 0 they are dropped, shown as 0, meaning an empty
                                 // column. Otherwise 9 is subtracted to get the real type and one
                                 // unit of m_Difficulty is spent, so 18 becomes 9 and 11 becomes 2.
-                                if (randEnemy > 9)
+                                if (enemyCode > 9)
                                 {
-                                    randEnemy = 0;
+                                    enemyCode = 0;
                                 }
                             }
                             else if (m_Difficulty >= 1)
                             {
-                                if (randEnemy > 9)
+                                if (enemyCode > 9)
                                 {
-                                    randEnemy -= 9;
+                                    enemyCode -= 9;
                                     --m_Difficulty;
                                     testDDAcolor = Color.Green;
                                     levelReport.Add(enemyLayer[i]);
                                 }
-                                else if (randEnemy > 9)
+                                else if (enemyCode > 9)
                                 {
-                                    randEnemy = 0;
+                                    enemyCode = 0;
                                 }
                             }
                             // While difficulty is left over on the last layer of a non-zero level,
@@ -2126,11 +2127,11 @@ namespace Flytrap
                             {
                                 waveController.AddLayer(new List<int> { 18, 10, 10, 10, 11, 10, 10, 10, 18}, waveController.currentLevel);
                             }
-                            if (randEnemy != 0)
+                            if (enemyCode != 0)
                             {
                                 levelReport.Add(enemyLayer[i]);
                           
-                                EnemyType eT = (EnemyType)randEnemy;
+                                EnemyType eT = (EnemyType)enemyCode;
                                 EnemyObject enemy = null;
                                 switch(eT)
                                 {
