@@ -544,18 +544,18 @@ namespace Flytrap
 
                     // Wasp rows 2 and 3 use a fixed 276 px frame height instead of the sprite
                     // height, so the inhale and suck frames start at height*2.
-                    Animation wasp_idle = new Animation(0, 0, width, height, 4, 50, 1.0f);
-                    Animation wasp_attack = new Animation(0, height, width, height, 3, 200, 1.0f);
-                    Animation wasp_disregard = new Animation(0, (height * 2) + 276, width, 276, 2, 200, 1.0f);
-                    Animation wasp_inhale = new Animation(0, (height * 2), width, 276, 4, 200, 1.0f);
-                    Animation wasp_suck = new Animation(width * 2, (height * 2), width, 276, 1, 1000, 1.0f);
+                    Animation wasp_f_idle = new Animation(0, 0, width, height, 4, 50, 1.0f);
+                    Animation wasp_f_attack = new Animation(0, height, width, height, 3, 200, 1.0f);
+                    Animation wasp_f_disregard = new Animation(0, (height * 2) + 276, width, 276, 2, 200, 1.0f);
+                    Animation wasp_f_inhale = new Animation(0, (height * 2), width, 276, 4, 200, 1.0f);
+                    Animation wasp_f_suck = new Animation(width * 2, (height * 2), width, 276, 1, 1000, 1.0f);
 
 
-                    animationSet.AddAnimation(wasp_idle);
-                    animationSet.AddAnimation(wasp_attack);
-                    animationSet.AddAnimation(wasp_disregard);
-                    animationSet.AddAnimation(wasp_inhale);
-                    animationSet.AddAnimation(wasp_suck);
+                    animationSet.AddAnimation(wasp_f_idle);
+                    animationSet.AddAnimation(wasp_f_attack);
+                    animationSet.AddAnimation(wasp_f_disregard);
+                    animationSet.AddAnimation(wasp_f_inhale);
+                    animationSet.AddAnimation(wasp_f_suck);
                     // Frame 1 of slot 1 is 1200 ms, the same base the animation-changed handler
                     // uses for wasps.
                     animationSet.DelayFrame(1, 1, 1200);

@@ -119,28 +119,28 @@ namespace Flytrap
                     // clash with the ones of the same name in the play section below.
                     case GameState.GameEndWin:
                         {
-                            Color additiveTimeOfDayColor = m_FontColor;
-                            Color additiveTimeOfDayColor2 = m_FontColorBack;
+                            Color additiveTimOfDayColor = m_FontColor;
+                            Color additiveTimOfDayColor2 = m_FontColorBack;
                             // The spiral tints are drawn at three quarters of the font colors'
                             // alpha; for example, 255 becomes 191.
-                            additiveTimeOfDayColor.A = (byte)(additiveTimeOfDayColor.A * .75f);
-                            additiveTimeOfDayColor2.A = (byte)(additiveTimeOfDayColor2.A * .75f);
+                            additiveTimOfDayColor.A = (byte)(additiveTimOfDayColor.A * .75f);
+                            additiveTimOfDayColor2.A = (byte)(additiveTimOfDayColor2.A * .75f);
 
 
                             // The victory picture is revealed in steps as the timer passes each
                             // threshold. Above 1298 it shows the top 290 pixel rows, above 1378 it
                             // shows 443, and above 1438 it shows 524. The later checks override
                             // the earlier ones, so their order matters.
-                            int endHeight = 0;
-                            if (m_VictoryTimer > 1298) endHeight = 290;
-                            if (m_VictoryTimer > 1378) endHeight = 443;
-                            if (m_VictoryTimer > 1438) endHeight = 524;
+                            int endHeeight = 0;
+                            if (m_VictoryTimer > 1298) endHeeight = 290;
+                            if (m_VictoryTimer > 1378) endHeeight = 443;
+                            if (m_VictoryTimer > 1438) endHeeight = 524;
                             // Both spirals rotate by m_SpiralRadians about their centers. The
                             // second uses a depth of .99, against 1 for the first, so the two are
                             // layered apart.
-                            spriteBatch.Draw(m_SpiralTextures[7], new Vector2(graphics.GraphicsDevice.Viewport.Width / 2, (graphics.GraphicsDevice.Viewport.Height / 2)), new Rectangle(0, 0, m_SpiralTextures[7].Width, m_SpiralTextures[7].Height), additiveTimeOfDayColor, m_SpiralRadians, new Vector2(m_SpiralTextures[7].Width / 2, m_SpiralTextures[7].Height / 2), 1.0f, SpriteEffects.None, 1);
+                            spriteBatch.Draw(m_SpiralTextures[7], new Vector2(graphics.GraphicsDevice.Viewport.Width / 2, (graphics.GraphicsDevice.Viewport.Height / 2)), new Rectangle(0, 0, m_SpiralTextures[7].Width, m_SpiralTextures[7].Height), additiveTimOfDayColor, m_SpiralRadians, new Vector2(m_SpiralTextures[7].Width / 2, m_SpiralTextures[7].Height / 2), 1.0f, SpriteEffects.None, 1);
 
-                            spriteBatch.Draw(m_SpiralTextures[6], new Vector2(graphics.GraphicsDevice.Viewport.Width / 2, (graphics.GraphicsDevice.Viewport.Height / 2)), new Rectangle(0, 0, m_SpiralTextures[7].Width, m_SpiralTextures[7].Height), additiveTimeOfDayColor2, m_SpiralRadians, new Vector2(m_SpiralTextures[7].Width / 2, m_SpiralTextures[7].Height / 2), 1.0f, SpriteEffects.None, .99f);
+                            spriteBatch.Draw(m_SpiralTextures[6], new Vector2(graphics.GraphicsDevice.Viewport.Width / 2, (graphics.GraphicsDevice.Viewport.Height / 2)), new Rectangle(0, 0, m_SpiralTextures[7].Width, m_SpiralTextures[7].Height), additiveTimOfDayColor2, m_SpiralRadians, new Vector2(m_SpiralTextures[7].Width / 2, m_SpiralTextures[7].Height / 2), 1.0f, SpriteEffects.None, .99f);
 
                             spriteBatch.Draw(m_DayCompleteTexts[6], new Vector2(graphics.GraphicsDevice.Viewport.Width / 2, graphics.GraphicsDevice.Viewport.Height / 10 * 1.5f),
                             new Rectangle(0, 0, m_DayCompleteTexts[6].Width, m_DayCompleteTexts[6].Height), m_FontColorBack, 0, new Vector2(m_DayCompleteTexts[6].Width / 2, m_DayCompleteTexts[6].Height / 2), 1.0f, SpriteEffects.None, 1);
@@ -153,7 +153,7 @@ namespace Flytrap
                             // The victory picture is drawn only once the timer has given it a
                             // nonzero height.
                             if (m_VictoryTimer > 1298)
-                                spriteBatch.Draw(m_VictoryTextures[m_VictoryIndex], new Vector2(0, 0), new Rectangle(0, 0, m_VictoryTextures[m_VictoryIndex].Width, endHeight), Color.White);
+                                spriteBatch.Draw(m_VictoryTextures[m_VictoryIndex], new Vector2(0, 0), new Rectangle(0, 0, m_VictoryTextures[m_VictoryIndex].Width, endHeeight), Color.White);
 
                             //if they won, no lives are lost, if not, they lost one already so 
                             //count would display -1
@@ -261,12 +261,12 @@ namespace Flytrap
                     // m_DayLevel > 1 is needed because the overlay indexes m_DayLevel - 2.
                     if (m_DayLevel > 1)
                     {
-                        Color additiveTimeOfDayColor = m_FontColor;
-                        Color additiveTimeOfDayColor2 = m_FontColorBack;
-                        additiveTimeOfDayColor.A = (byte)(additiveTimeOfDayColor.A * .75f);
-                        additiveTimeOfDayColor2.A = (byte)(additiveTimeOfDayColor2.A * .75f);
-                        spriteBatch.Draw(m_SpiralTextures[m_DayLevel - 1], new Vector2(graphics.GraphicsDevice.Viewport.Width / 2, (graphics.GraphicsDevice.Viewport.Height / 2)), new Rectangle(0, 0, m_SpiralTextures[m_DayLevel - 1].Width, m_SpiralTextures[m_DayLevel - 1].Height), additiveTimeOfDayColor, 0, new Vector2(m_SpiralTextures[m_DayLevel - 1].Width / 2, m_SpiralTextures[m_DayLevel - 1].Height / 2), 1.0f, SpriteEffects.None, 1);
-                        spriteBatch.Draw(m_SpiralTextures[m_DayLevel - 2], new Vector2(graphics.GraphicsDevice.Viewport.Width / 2, (graphics.GraphicsDevice.Viewport.Height / 2)), new Rectangle(0, 0, m_SpiralTextures[m_DayLevel - 2].Width, m_SpiralTextures[m_DayLevel - 2].Height), additiveTimeOfDayColor2, 0, new Vector2(m_SpiralTextures[m_DayLevel - 2].Width / 2, m_SpiralTextures[m_DayLevel - 2].Height / 2), 1.0f, SpriteEffects.None, .99f);
+                        Color additiveTimOfDayColor = m_FontColor;
+                        Color additiveTimOfDayColor2 = m_FontColorBack;
+                        additiveTimOfDayColor.A = (byte)(additiveTimOfDayColor.A * .75f);
+                        additiveTimOfDayColor2.A = (byte)(additiveTimOfDayColor2.A * .75f);
+                        spriteBatch.Draw(m_SpiralTextures[m_DayLevel - 1], new Vector2(graphics.GraphicsDevice.Viewport.Width / 2, (graphics.GraphicsDevice.Viewport.Height / 2)), new Rectangle(0, 0, m_SpiralTextures[m_DayLevel - 1].Width, m_SpiralTextures[m_DayLevel - 1].Height), additiveTimOfDayColor, 0, new Vector2(m_SpiralTextures[m_DayLevel - 1].Width / 2, m_SpiralTextures[m_DayLevel - 1].Height / 2), 1.0f, SpriteEffects.None, 1);
+                        spriteBatch.Draw(m_SpiralTextures[m_DayLevel - 2], new Vector2(graphics.GraphicsDevice.Viewport.Width / 2, (graphics.GraphicsDevice.Viewport.Height / 2)), new Rectangle(0, 0, m_SpiralTextures[m_DayLevel - 2].Width, m_SpiralTextures[m_DayLevel - 2].Height), additiveTimOfDayColor2, 0, new Vector2(m_SpiralTextures[m_DayLevel - 2].Width / 2, m_SpiralTextures[m_DayLevel - 2].Height / 2), 1.0f, SpriteEffects.None, .99f);
 
 
                         spriteBatch.Draw(m_DayCompleteTexts[m_DayLevel - 2], new Vector2(graphics.GraphicsDevice.Viewport.Width / 2, graphics.GraphicsDevice.Viewport.Height / 10 * 1.5f),
